@@ -1,0 +1,8 @@
+namespace IdentitySuite.Abstractions.Enums;
+
+public enum BackgroundPickerMode
+{
+    Color,
+    Gradient,
+    Image
+}

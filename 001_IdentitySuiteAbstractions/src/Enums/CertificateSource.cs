@@ -1,0 +1,7 @@
+namespace IdentitySuite.Abstractions.Enums;
+
+public enum CertificateSource
+{
+    FileSystem,
+    CertificateStore
+}

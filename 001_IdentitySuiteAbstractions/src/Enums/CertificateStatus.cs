@@ -1,0 +1,10 @@
+namespace IdentitySuite.Abstractions.Enums;
+
+public enum CertificateStatus
+{
+    Valid,
+    ExpiringWarning,
+    ExpiringCritical,
+    Expired,
+    NotYetValid
+}

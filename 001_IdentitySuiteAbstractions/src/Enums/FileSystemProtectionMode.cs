@@ -1,0 +1,7 @@
+namespace IdentitySuite.Abstractions.Enums;
+
+public enum FileSystemProtectionMode
+{
+    None = 0,
+    Encrypted = 1
+}

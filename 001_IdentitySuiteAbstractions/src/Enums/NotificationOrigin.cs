@@ -1,0 +1,7 @@
+namespace IdentitySuite.Abstractions.Enums;
+
+public enum NotificationOrigin
+{
+    Local = 0,
+    Remote = 1
+}

@@ -1,0 +1,10 @@
+namespace IdentitySuite.Abstractions.Enums;
+
+public enum RotationReason
+{
+    Automatic,
+    Manual,
+    Forced,
+    Expiring,
+    Migration
+}

@@ -1,0 +1,9 @@
+namespace IdentitySuite.Abstractions.Enums;
+
+public enum StepStatus
+{
+    Pending,
+    InProgress,
+    Completed,
+    Failed
+}

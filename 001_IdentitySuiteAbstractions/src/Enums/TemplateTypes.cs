@@ -1,0 +1,9 @@
+namespace IdentitySuite.Abstractions.Enums;
+
+public enum TemplateTypes
+{
+    ConfirmEmail,
+    ResetPassword,
+    ConfirmEmailChanged,
+    AuthenticationCode
+}

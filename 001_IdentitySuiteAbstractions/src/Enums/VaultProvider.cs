@@ -1,0 +1,9 @@
+namespace IdentitySuite.Abstractions.Enums;
+
+public enum VaultProvider
+{
+    FileSystem,
+    AzureKeyVault,
+    AwsSecretsManager,
+    HashiCorpVault
+}

@@ -1,0 +1,10 @@
+using IdentitySuite.Abstractions.Models.Options;
+
+namespace IdentitySuite.Abstractions.Interfaces;
+
+public interface IBootstrapConfigurationProvider
+{
+    BootstrapConfiguration CreateDefaultBootstrapConfiguration();
+    BootstrapConfiguration GetBootstrapConfiguration();
+    void UpdateBootstrapConfiguration(BootstrapConfiguration newConfig);
+}

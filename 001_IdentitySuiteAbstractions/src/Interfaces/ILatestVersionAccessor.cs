@@ -1,0 +1,7 @@
+namespace IdentitySuite.Abstractions.Interfaces;
+
+public interface ILatestVersionAccessor
+{
+    string LatestVersion { get; }
+    void SetLatestVersion(string version);
+}

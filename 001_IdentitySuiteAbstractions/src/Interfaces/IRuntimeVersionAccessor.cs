@@ -1,0 +1,9 @@
+namespace IdentitySuite.Abstractions.Interfaces;
+
+/// <summary>
+/// Exposes the running assembly version (InformationalVersion).
+/// </summary>
+public interface IRuntimeVersionAccessor
+{
+    string RuntimeVersion { get; }
+}

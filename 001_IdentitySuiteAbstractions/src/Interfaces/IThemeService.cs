@@ -1,0 +1,9 @@
+namespace IdentitySuite.Abstractions.Interfaces;
+
+public interface IThemeService
+{
+    event Action? OnThemeChanged;
+    bool IsDarkMode { get; }
+    Task SetTheme(bool isDarkMode);
+    Task GetTheme();
+}

@@ -1,0 +1,3 @@
+namespace IdentitySuite.Abstractions.Interfaces;
+
+public readonly record struct RateLimitDecision(RateLimitOutcome Outcome, string? RetryAfterSeconds);

@@ -1,0 +1,6 @@
+namespace IdentitySuite.Abstractions.Models.Manage.ThemeBuilder.ModelBase;
+
+public sealed class ThemePage
+{
+    public string Background { get; set; } = "";
+}

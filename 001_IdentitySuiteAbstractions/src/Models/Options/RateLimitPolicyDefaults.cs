@@ -1,0 +1,58 @@
+namespace IdentitySuite.Abstractions.Models.Options;
+
+public static class RateLimitPolicyDefaults
+{
+    public static RateLimitPolicy GetOrDefault(string policyName) =>
+        policyName switch
+        {
+            "oidc-critical-endpoints" => new()
+            {
+                PermitLimit = 20,               // 20 requests per window
+                Window = "00:05:00",            // 5 minutes (AAL2 lock threshold)
+                SegmentsPerWindow = 10,         // Finer granularity for security monitoring
+                QueueLimit = 0,
+                AutoReplenishment = true
+            },
+            "oidc-default-endpoints" => new()
+            {
+                PermitLimit = 60,               // 60 requests per window
+                Window = "00:05:00",            // 5 minutes
+                SegmentsPerWindow = 10,
+                QueueLimit = 0,
+                AutoReplenishment = true
+            },
+            "oidc-client-endpoints" => new()
+            {
+                PermitLimit = 300,              // 300 requests per window
+                Window = "00:01:00",            // 1 minute (allows ~5 RPS)
+                SegmentsPerWindow = 6,
+                QueueLimit = 0,
+                AutoReplenishment = true
+            },
+            "global-endpoints" => new()
+            {
+                PermitLimit = 100,
+                Window = "00:05:00",
+                SegmentsPerWindow = 10,
+                QueueLimit = 0,
+                AutoReplenishment = true
+            },
+            "identity-endpoints" => new()
+            {
+                PermitLimit = 10,               // STRICT
+                Window = "00:05:00",
+                SegmentsPerWindow = 10,
+                QueueLimit = 0,
+                AutoReplenishment = true
+            },
+
+            _ => new()
+            {
+                PermitLimit = 30,               // Conservative default
+                Window = "00:05:00",
+                SegmentsPerWindow = 10,
+                QueueLimit = 0,
+                AutoReplenishment = true
+            }
+        };
+}

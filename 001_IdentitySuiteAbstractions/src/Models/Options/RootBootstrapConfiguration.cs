@@ -1,0 +1,6 @@
+namespace IdentitySuite.Abstractions.Models.Options;
+
+public class RootBootstrapConfiguration
+{
+    public BootstrapConfiguration BootstrapConfiguration { get; set; }
+}

@@ -1,0 +1,6 @@
+namespace IdentitySuite.Abstractions.Models.Options;
+
+public class RootIdentitySuiteOptions
+{
+    public IdentitySuiteOptions IdentitySuiteOptions { get; set; } = new();
+}

@@ -1,0 +1,17 @@
+namespace IdentitySuite.Abstractions.Models;
+
+public enum HashiCorpAuthMethod
+{
+    Kubernetes,
+    AppRole
+}
+
+public enum AzureAuthMethod
+{
+    DefaultAzureCredential
+}
+
+public enum AwsAuthMethod
+{
+    DefaultCredentials
+}

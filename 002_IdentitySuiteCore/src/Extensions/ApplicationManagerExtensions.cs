@@ -1,0 +1,34 @@
+using OpenIddict.Abstractions;
+using System.Collections.Immutable;
+using System.Security.Claims;
+using System.Text.Json;
+
+namespace IdentitySuite.Core.Extensions;
+
+public static class ApplicationManagerExtensions
+{
+    private static readonly JsonSerializerOptions JsonSerializerOptions = new()
+    {
+        PropertyNameCaseInsensitive = true
+    };
+
+    private static async Task<List<Claim>> GetClaimsFromProperties(this IOpenIddictApplicationManager applicationManager, object application)
+    {
+        var properties = await applicationManager.GetPropertiesAsync(application);
+        return properties.TryGetValue("urn:net:identitysuite:property:claims", out var jsonElement)
+            ? JsonSerializer.Deserialize<List<Claim>>(jsonElement, JsonSerializerOptions) ?? []
+            : [];
+    }
+
+    public static async Task<IDictionary<string, ImmutableArray<string>>> GetClaimValuesDictionary(
+        this IOpenIddictApplicationManager applicationManager, object application)
+    {
+        var claims = await applicationManager.GetClaimsFromProperties(application);
+        var resourceClaims = claims
+            .GroupBy(c => c.Type)
+            .ToDictionary(
+                x => x.Key,
+                x => x.Select(g => g.Value).ToImmutableArray());
+        return resourceClaims;
+    }
+}
