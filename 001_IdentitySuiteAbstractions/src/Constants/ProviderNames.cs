@@ -1,6 +1,5 @@
 using System.Collections.Immutable;
 
-using IdentitySuite.Abstractions.Interfaces.Account;
 
 namespace IdentitySuite.Abstractions.Constants;
 

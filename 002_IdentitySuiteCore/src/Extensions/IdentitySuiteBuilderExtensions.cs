@@ -6,6 +6,7 @@ using Microsoft.AspNetCore.Hosting;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Serilog;
+using ILogger = Serilog.ILogger;
 
 namespace IdentitySuite.Core.Extensions;
 

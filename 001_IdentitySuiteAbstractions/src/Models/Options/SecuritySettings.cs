@@ -41,7 +41,7 @@ public class CertificatesConfig
     /// - Auto: System generates and rotates certificates automatically
     /// - Manual: Administrator manages certificate lifecycle manually
     /// </summary>
-    public CertificateMode Mode { get; set; } = CertificateMode.Auto;
+    public CertificateMode Mode { get; set; } = CertificateMode.Builtin;
 
     /// <summary>
     /// Certificate Signing configuration
@@ -76,7 +76,7 @@ public class BaseCertificateConfig
     /// - WindowsStore: Windows Certificate Store (for on-premise Windows servers)
     /// - File: PFX file on disk (development/testing only, not recommended for production)
     /// </summary>
-    public CertificateSource Source { get; set; } = CertificateSource.File;
+    public CertificateSource Source { get; set; } = CertificateSource.FileSystem;
 
     /// <summary>
     ///  Certificate thumbprint (SHA-1 hash) for identification.
@@ -134,5 +134,5 @@ public class ExpiredCertificateConfig : BaseCertificateConfig
     /// The reason this certificate was rotated (Scheduled, Emergency, or Manual).
     /// Helps operators understand why certificates are changing and when immediate rotation occurred.
     /// </summary>
-    public RotationReason RotationReason { get; set; } = RotationReason.Scheduled;
+    public RotationReason RotationReason { get; set; } = RotationReason.Automatic;
 }

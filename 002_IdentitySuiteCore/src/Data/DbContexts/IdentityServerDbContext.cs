@@ -1,5 +1,4 @@
 using IdentitySuite.Abstractions.Data.Entities;
-using IdentitySuite.Abstractions.Services;
 using IdentitySuite.Core.Services;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;

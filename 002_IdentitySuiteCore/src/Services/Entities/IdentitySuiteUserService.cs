@@ -6,8 +6,6 @@ using IdentitySuite.Abstractions.Data.Entities;
 using IdentitySuite.Abstractions.Interfaces;
 using IdentitySuite.Abstractions.Interfaces.Entities;
 using IdentitySuite.Abstractions.Models.Audit;
-using IdentitySuite.Abstractions.Models.Requests;
-using IdentitySuite.Abstractions.Models.Responses;
 
 namespace IdentitySuite.Core.Services.Entities;
 

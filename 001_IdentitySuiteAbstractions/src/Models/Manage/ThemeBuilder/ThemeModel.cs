@@ -3,7 +3,6 @@ using IdentitySuite.Abstractions.Constants;
 using IdentitySuite.Abstractions.Models.Manage.ThemeBuilder.AuthenticationFlow;
 using IdentitySuite.Abstractions.Models.Manage.ThemeBuilder.GlobalTheme;
 using IdentitySuite.Abstractions.Models.Manage.ThemeBuilder.ManageAccount;
-using IdentitySuite.Abstractions.Utilities;
 namespace IdentitySuite.Abstractions.Models.Manage.ThemeBuilder
 {
 	public partial class ThemeModel

@@ -1,0 +1,4 @@
+namespace IdentitySuite.Abstractions.Models.Endpoints;
+
+// Named by ClaimsRequestPayload; nothing here reads its members.
+public sealed class ClaimRequest;
