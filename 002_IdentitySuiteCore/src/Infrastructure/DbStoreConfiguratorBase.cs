@@ -61,10 +61,9 @@ public abstract class DbStoreConfiguratorBase : IDbStoreConfigurator
     public virtual IServiceCollection ConfigureIdentity(IdentitySuiteOptions identitySuiteOptions, IServiceCollection services)
     {
         var db = identitySuiteOptions.Database.Identity;
-        db.DbContextType ??= typeof(DefaultIdentityUserDbContext);
-        identitySuiteOptions.Database.ValidateConfiguration();
+        ValidateWithDefaultContexts(identitySuiteOptions.Database);
 
-        GetType().GetMethod(nameof(AddIdentityStores), BindingFlags.NonPublic | BindingFlags.Instance)!
+        typeof(DbStoreConfiguratorBase).GetMethod(nameof(AddIdentityStores), BindingFlags.NonPublic | BindingFlags.Instance)!
             .MakeGenericMethod(db.UserType, db.RoleType, db.KeyType, db.DbContextType)
             .Invoke(this, [identitySuiteOptions, services]);
         return services;
@@ -77,12 +76,22 @@ public abstract class DbStoreConfiguratorBase : IDbStoreConfigurator
     public virtual OpenIddictBuilder ConfigureOpenIddictStore(OpenIddictBuilder builder, IdentitySuiteOptions options, string dbProvider)
     {
         var db = options.Database.OpenIddict;
-        db.DbContextType ??= typeof(DefaultIdentityServerDbContext);
+        ValidateWithDefaultContexts(options.Database);
 
-        GetType().GetMethod(nameof(AddOpenIddictStores), BindingFlags.NonPublic | BindingFlags.Instance)!
+        typeof(DbStoreConfiguratorBase).GetMethod(nameof(AddOpenIddictStores), BindingFlags.NonPublic | BindingFlags.Instance)!
             .MakeGenericMethod(db.DbContextType, db.KeyType)
             .Invoke(this, [builder, options]);
         return builder;
+    }
+
+    /// <summary>
+    /// Takes the default contexts where none is set, then refuses what <see cref="Database.ValidateConfiguration"/> refuses.
+    /// </summary>
+    private static void ValidateWithDefaultContexts(Database database)
+    {
+        database.Identity.DbContextType ??= typeof(DefaultIdentityUserDbContext);
+        database.OpenIddict.DbContextType ??= typeof(DefaultIdentityServerDbContext);
+        database.ValidateConfiguration();
     }
 
     private void AddIdentityStores<TUser, TRole, TKey, TContext>(IdentitySuiteOptions options, IServiceCollection services)
