@@ -16,9 +16,12 @@ public static class ApplicationManagerExtensions
     {
         var properties = await applicationManager.GetPropertiesAsync(application);
         return properties.TryGetValue("urn:net:identitysuite:property:claims", out var jsonElement)
-            ? JsonSerializer.Deserialize<List<Claim>>(jsonElement, JsonSerializerOptions) ?? []
+            ? JsonSerializer.Deserialize<List<ClaimProperty>>(jsonElement, JsonSerializerOptions)?.Select(c => new Claim(c.Type, c.Value)).ToList() ?? []
             : [];
     }
+
+    // Claim has no constructor the serializer can use, so each stored claim is read as its type and value.
+    private sealed record ClaimProperty(string Type, string Value);
 
     public static async Task<IDictionary<string, ImmutableArray<string>>> GetClaimValuesDictionary(
         this IOpenIddictApplicationManager applicationManager, object application)

@@ -132,9 +132,11 @@ public abstract class DbStoreConfiguratorBase : IDbStoreConfigurator
             dbOptions.UseOpenIddict<TKey>();
         });
 
+        // Bulk deletes whose subquery reads their own target table are refused by MySQL and MariaDB.
         builder.AddCore(core => core.UseEntityFrameworkCore()
             .UseDbContext<TContext>()
-            .ReplaceDefaultEntities<TKey>());
+            .ReplaceDefaultEntities<TKey>()
+            .DisableBulkOperations());
 
         builder.Services.AddHttpContextAccessor();
         builder.Services.AddScoped<IOpenIddictScopeService, OpenIddictScopeService<TKey>>();
