@@ -146,7 +146,7 @@ public class StoreTests
         configurator.ConfigureDbHealthCheck(options, services);
         Assert.Equal(HealthStatus.Healthy, (await services.BuildServiceProvider().GetRequiredService<HealthCheckService>().CheckHealthAsync()).Status);
 
-        options.Database.ConnectionStrings!.MySqlConnection = new MySqlConnectionStringBuilder(options.Database.ConnectionStrings.MySqlConnection) { Password = "wrong" }.ConnectionString;
+        options.Database.ConnectionStrings!.MySqlConnection = new MySqlConnectionStringBuilder(options.Database.ConnectionStrings.MySqlConnection!) { Password = "wrong" }.ConnectionString;
         services = new ServiceCollection().AddLogging();
         configurator.ConfigureDbHealthCheck(options, services);
         Assert.Equal(HealthStatus.Unhealthy, (await services.BuildServiceProvider().GetRequiredService<HealthCheckService>().CheckHealthAsync()).Status);

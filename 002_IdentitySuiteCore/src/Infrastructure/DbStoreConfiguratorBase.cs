@@ -64,7 +64,7 @@ public abstract class DbStoreConfiguratorBase : IDbStoreConfigurator
         ValidateWithDefaultContexts(identitySuiteOptions.Database);
 
         typeof(DbStoreConfiguratorBase).GetMethod(nameof(AddIdentityStores), BindingFlags.NonPublic | BindingFlags.Instance)!
-            .MakeGenericMethod(db.UserType, db.RoleType, db.KeyType, db.DbContextType)
+            .MakeGenericMethod(db.UserType, db.RoleType, db.KeyType, db.DbContextType!)
             .Invoke(this, [identitySuiteOptions, services]);
         return services;
     }
@@ -79,7 +79,7 @@ public abstract class DbStoreConfiguratorBase : IDbStoreConfigurator
         ValidateWithDefaultContexts(options.Database);
 
         typeof(DbStoreConfiguratorBase).GetMethod(nameof(AddOpenIddictStores), BindingFlags.NonPublic | BindingFlags.Instance)!
-            .MakeGenericMethod(db.DbContextType, db.KeyType)
+            .MakeGenericMethod(db.DbContextType!, db.KeyType)
             .Invoke(this, [builder, options]);
         return builder;
     }
