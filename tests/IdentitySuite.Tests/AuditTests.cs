@@ -96,6 +96,18 @@ public class AuditTests : IAsyncLifetime
     }
 
     [Fact]
+    public async Task A_failed_write_does_not_stop_the_worker()
+    {
+        var audit = host.Services.GetRequiredService<IAuditService>();
+        // EventType is a NOT NULL column, so this row cannot be written.
+        audit.Track(new SecurityAuditEvent { EventType = null!, UserId = "failing", Success = true });
+        audit.Track(new SecurityAuditEvent { EventType = "Written", UserId = "failing", Success = true });
+
+        var row = Assert.Single(await WaitForAsync(db => db.SecurityAuditLogs.Where(x => x.UserId == "failing"), 1));
+        Assert.Equal("Written", row.EventType);
+    }
+
+    [Fact]
     public async Task User_service_details_read_back_typed_and_unknown_or_bad_rows_give_null()
     {
         using var scope = host.Services.CreateScope();

@@ -71,6 +71,22 @@ public class RateLimitingTests
     }
 
     [Fact]
+    public async Task Only_the_chosen_requests_are_recorded_with_the_user_agent_trimmed()
+    {
+        var provider = Build(Config(permits: 1));
+        var enforcer = provider.GetRequiredService<IRateLimitEnforcer>();
+        var agent = new string('a', 600);
+        for (var i = 0; i < 3; i++)
+        {
+            await enforcer.EnforceAsync("login", "k", "3.3.3.3", "/e", agent, denied => denied, CancellationToken.None);
+        }
+
+        var client = Assert.Single(await provider.GetRequiredService<IRateLimitMetrics>().GetTopClientsAsync(5, TimeSpan.FromHours(1)));
+        Assert.Equal((2, 2), (client.TotalRequests, client.DeniedRequests));
+        Assert.Equal(Convert.ToHexString(System.Security.Cryptography.SHA256.HashData(System.Text.Encoding.UTF8.GetBytes(agent[..512])))[..16], client.UserAgentHash);
+    }
+
+    [Fact]
     public void Invalid_policy_is_refused_at_registration()
         => Assert.Throws<InvalidOperationException>(() => new ServiceCollection().AddServerRateLimiting(Config(permits: 0)));
 
