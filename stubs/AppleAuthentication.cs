@@ -21,5 +21,5 @@ public static class AppleAuthenticationExtensions
 {
     public static AuthenticationBuilder AddApple(this AuthenticationBuilder builder, string authenticationScheme,
         Action<AppleAuthenticationOptions> configuration)
-        => builder.AddOAuth<AppleAuthenticationOptions, OAuthHandler<AppleAuthenticationOptions>>(authenticationScheme, configuration);
+        => builder.AddOAuth<AppleAuthenticationOptions, OAuthHandler<AppleAuthenticationOptions>>(authenticationScheme, "Apple", configuration);
 }

@@ -21,5 +21,5 @@ public static class InstagramAuthenticationExtensions
 {
     public static AuthenticationBuilder AddInstagram(this AuthenticationBuilder builder, string authenticationScheme,
         Action<InstagramAuthenticationOptions> configuration)
-        => builder.AddOAuth<InstagramAuthenticationOptions, OAuthHandler<InstagramAuthenticationOptions>>(authenticationScheme, configuration);
+        => builder.AddOAuth<InstagramAuthenticationOptions, OAuthHandler<InstagramAuthenticationOptions>>(authenticationScheme, "Instagram", configuration);
 }

@@ -21,5 +21,5 @@ public static class LinkedInAuthenticationExtensions
 {
     public static AuthenticationBuilder AddLinkedIn(this AuthenticationBuilder builder, string authenticationScheme,
         Action<LinkedInAuthenticationOptions> configuration)
-        => builder.AddOAuth<LinkedInAuthenticationOptions, OAuthHandler<LinkedInAuthenticationOptions>>(authenticationScheme, configuration);
+        => builder.AddOAuth<LinkedInAuthenticationOptions, OAuthHandler<LinkedInAuthenticationOptions>>(authenticationScheme, "LinkedIn", configuration);
 }

@@ -140,7 +140,7 @@ public class AuditTests : IAsyncLifetime
     }
 
     [Fact]
-    public async Task Retention_job_removes_only_old_security_rows()
+    public async Task Retention_job_removes_only_old_security_rows_and_none_when_disabled()
     {
         await using (var db = await Factory.CreateDbContextAsync())
         {
@@ -151,8 +151,14 @@ public class AuditTests : IAsyncLifetime
             await db.SaveChangesAsync();
         }
 
-        var job = ActivatorUtilities.CreateInstance<AuditRetentionJob>(host.Services);
-        await job.Execute(null!, CancellationToken.None);
+        var disabled = new IdentitySuiteOptions { DashboardOptions = { SecurityEventRetentionDays = 0 } };
+        await ActivatorUtilities.CreateInstance<AuditRetentionJob>(host.Services, Options.Create(disabled)).Execute(null!, CancellationToken.None);
+        await using (var db = await Factory.CreateDbContextAsync())
+        {
+            Assert.Equal(2, await db.SecurityAuditLogs.CountAsync(x => x.UserId == "retention"));
+        }
+
+        await ActivatorUtilities.CreateInstance<AuditRetentionJob>(host.Services).Execute(null!, CancellationToken.None);
 
         await using (var db = await Factory.CreateDbContextAsync())
         {

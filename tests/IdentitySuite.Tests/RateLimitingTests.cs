@@ -91,31 +91,34 @@ public class RateLimitingTests
         => Assert.Throws<InvalidOperationException>(() => new ServiceCollection().AddServerRateLimiting(Config(permits: 0)));
 
     [Fact]
-    public async Task Metrics_keep_the_newest_entries_and_flag_suspicious_clients()
+    public async Task Metrics_refuse_writes_at_capacity_and_flag_suspicious_clients()
     {
         var config = Config();
         config.Metrics.MaxEntries = 15;
         var metrics = Build(config).GetRequiredService<IRateLimitMetrics>();
         var now = DateTime.UtcNow;
-        await metrics.RecordRequestAsync(new RateLimitMetricEntry { Timestamp = now.AddMinutes(-30), Policy = "p", ClientIp = "9.9.9.9", Allowed = true });
-        for (var i = 0; i < 14; i++)
+        await metrics.RecordRequestAsync(new RateLimitMetricEntry { Timestamp = now.AddHours(-3), Policy = "p", ClientIp = "9.9.9.9", Allowed = true });
+        for (var i = 0; i < 13; i++)
         {
-            await metrics.RecordRequestAsync(new RateLimitMetricEntry { Timestamp = now, Policy = "p", ClientIp = "6.6.6.6", Endpoint = "/e", Allowed = i < 4 });
+            await metrics.RecordRequestAsync(new RateLimitMetricEntry { Timestamp = now, Policy = "p", ClientIp = "6.6.6.6", Endpoint = "/e", Allowed = i < 3 });
         }
         await metrics.RecordRequestAsync(new RateLimitMetricEntry { Timestamp = now, Policy = "q", ClientIp = "7.7.7.7", Allowed = true });
+        var refused = new RateLimitMetricEntry { Timestamp = now, Policy = "p", ClientIp = "5.5.5.5", Allowed = true };
+        await metrics.RecordRequestAsync(refused);
 
-        var top = await metrics.GetTopClientsAsync(5, TimeSpan.FromHours(1));
-        Assert.DoesNotContain(top, c => c.ClientIp == "9.9.9.9");
+        Assert.DoesNotContain(await metrics.GetTopClientsAsync(5, TimeSpan.FromHours(1)), c => c.ClientIp == "5.5.5.5");
+        Assert.Equal(2, (await metrics.GetTimeSeriesAsync(TimeSpan.FromHours(4), TimeSpan.FromHours(1))).Count);
         var suspicious = Assert.Single(await metrics.GetSuspiciousClientsAsync(TimeSpan.FromHours(1)));
-        Assert.Equal(("6.6.6.6", 14, 10), (suspicious.ClientIp, suspicious.TotalRequests, suspicious.DeniedRequests));
+        Assert.Equal(("6.6.6.6", 13, 10), (suspicious.ClientIp, suspicious.TotalRequests, suspicious.DeniedRequests));
         Assert.Null(await metrics.GetPolicyStatsAsync("none", TimeSpan.FromHours(1)));
         Assert.Equal(1, (await metrics.GetPolicyStatsAsync("q", TimeSpan.FromHours(1)))!.TotalRequests);
-        Assert.Equal(15, (await metrics.GetRealTimeStatsAsync())["requestsLastMinute"]);
+        var realTime = await metrics.GetRealTimeStatsAsync();
+        Assert.Equal((14, 15), ((int)realTime["requestsLastMinute"], (int)realTime["totalEntries"]));
 
-        await metrics.RecordRequestAsync(new RateLimitMetricEntry { Timestamp = now.AddHours(-3), Policy = "p", ClientIp = "5.5.5.5", Allowed = true });
-        Assert.Equal(2, (await metrics.GetTimeSeriesAsync(TimeSpan.FromHours(4), TimeSpan.FromHours(1))).Count);
         await metrics.CleanupOldDataAsync(TimeSpan.FromHours(1));
         Assert.Single(await metrics.GetTimeSeriesAsync(TimeSpan.FromHours(4), TimeSpan.FromHours(1)));
+        await metrics.RecordRequestAsync(refused);
+        Assert.Contains(await metrics.GetTopClientsAsync(5, TimeSpan.FromHours(1)), c => c.ClientIp == "5.5.5.5");
     }
 
     [Fact]

@@ -154,7 +154,7 @@ public class UserServiceTests : IAsyncLifetime
     }
 
     [Fact]
-    public async Task Custom_stores_and_hasher_are_the_ones_registered_and_another_key_type_is_refused()
+    public async Task Custom_stores_and_hasher_are_the_ones_registered_and_a_missing_connection_or_another_key_type_is_refused()
     {
         var options = await TestDatabase.CreateAsync("istest_identity_custom");
         options.UseCustomStores<CustomUserStore, CustomRoleStore>().Database.Identity.PasswordHasherType = typeof(CustomHasher);
@@ -166,6 +166,12 @@ public class UserServiceTests : IAsyncLifetime
             Assert.IsType<CustomRoleStore>(scope.ServiceProvider.GetRequiredService<IRoleStore<DefaultIdentitySuiteRole>>());
             Assert.IsType<CustomHasher>(scope.ServiceProvider.GetRequiredService<UserManager<DefaultIdentitySuiteUser>>().PasswordHasher);
         }
+
+        options.Database.ConnectionStrings!.MySqlConnection = null;
+        Assert.Equal("MySQL connection string not found",
+            Assert.Throws<InvalidOperationException>(() => new MySqlDbStoreConfigurator().ConfigureIdentity(options, new ServiceCollection())).Message);
+        Assert.Equal("MySQL connection string not found",
+            Assert.Throws<InvalidOperationException>(() => new MySqlDbStoreConfigurator().ConfigureOpenIddictStore(new ServiceCollection().AddOpenIddict(), options, "MySql")).Message);
 
         options.Database.Identity.UserType = typeof(IntUser);
         var error = Assert.Throws<InvalidOperationException>(() => new MySqlDbStoreConfigurator().ConfigureIdentity(options, new ServiceCollection()));

@@ -65,7 +65,7 @@ public abstract class DbStoreConfiguratorBase : IDbStoreConfigurator
 
         typeof(DbStoreConfiguratorBase).GetMethod(nameof(AddIdentityStores), BindingFlags.NonPublic | BindingFlags.Instance)!
             .MakeGenericMethod(db.UserType, db.RoleType, db.KeyType, db.DbContextType!)
-            .Invoke(this, [identitySuiteOptions, services]);
+            .Invoke(this, BindingFlags.DoNotWrapExceptions, null, [identitySuiteOptions, services], null);
         return services;
     }
 
@@ -80,7 +80,7 @@ public abstract class DbStoreConfiguratorBase : IDbStoreConfigurator
 
         typeof(DbStoreConfiguratorBase).GetMethod(nameof(AddOpenIddictStores), BindingFlags.NonPublic | BindingFlags.Instance)!
             .MakeGenericMethod(db.DbContextType!, db.KeyType)
-            .Invoke(this, [builder, options]);
+            .Invoke(this, BindingFlags.DoNotWrapExceptions, null, [builder, options], null);
         return builder;
     }
 

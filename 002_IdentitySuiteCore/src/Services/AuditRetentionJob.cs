@@ -7,7 +7,8 @@ using Quartz;
 namespace IdentitySuite.Core.Services;
 
 /// <summary>
-/// Deletes the SecurityAuditLog rows older than <see cref="DashboardOptions.SecurityEventRetentionDays"/>.
+/// Deletes the SecurityAuditLog rows older than <see cref="DashboardOptions.SecurityEventRetentionDays"/>;
+/// 0 or a negative value deletes none.
 /// </summary>
 [DisallowConcurrentExecution]
 public sealed class AuditRetentionJob(
@@ -19,7 +20,13 @@ public sealed class AuditRetentionJob(
 
     public async ValueTask Execute(IJobExecutionContext context, CancellationToken cancellationToken)
     {
-        var cutoff = DateTimeOffset.UtcNow.AddDays(-options.Value.DashboardOptions.SecurityEventRetentionDays);
+        var retentionDays = options.Value.DashboardOptions.SecurityEventRetentionDays;
+        if (retentionDays <= 0)
+        {
+            return;
+        }
+
+        var cutoff = DateTimeOffset.UtcNow.AddDays(-retentionDays);
         await using var dbContext = await dbContextFactory.CreateDbContextAsync(cancellationToken);
         var deleted = await dbContext.SecurityAuditLogs
             .Where(x => x.CreatedOn < cutoff)

@@ -8,7 +8,7 @@ namespace IdentitySuite.Core.Services;
 
 /// <summary>
 /// Keeps the recorded rate-limit entries in memory, at most <see cref="RateLimitMetricsOptions.MaxEntries"/>
-/// (the oldest go first), and answers every report from them.
+/// (a write past that is refused and logged), and answers every report from them.
 /// </summary>
 public sealed class RateLimitMetrics(ILogger<RateLimitMetrics> logger, RateLimitMetricsOptions options) : IRateLimitMetrics
 {
@@ -20,12 +20,14 @@ public sealed class RateLimitMetrics(ILogger<RateLimitMetrics> logger, RateLimit
     {
         lock (sync)
         {
-            entries.Enqueue(entry);
-            while (entries.Count > options.MaxEntries)
+            if (entries.Count < options.MaxEntries)
             {
-                entries.Dequeue();
+                entries.Enqueue(entry);
+                return Task.CompletedTask;
             }
         }
+        logger.LogWarning("Rate-limit metrics are full ({MaxEntries} entries): the entry for {ClientIp} on {Policy} is refused.",
+            options.MaxEntries, entry.ClientIp, entry.Policy);
         return Task.CompletedTask;
     }
 
