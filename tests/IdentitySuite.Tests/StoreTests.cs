@@ -26,11 +26,7 @@ public class StoreTests
         var name = "istest_create_" + Guid.NewGuid().ToString("N")[..8];
         Assert.True(await configurator.EnsureCreatedAsync(TestDatabase.Server, name, CancellationToken.None));
         Assert.False(await configurator.EnsureCreatedAsync(TestDatabase.Server, name, CancellationToken.None));
-        await using (var connection = new MySqlConnection(TestDatabase.Server))
-        {
-            await connection.OpenAsync();
-            await new MySqlCommand($"DROP DATABASE `{name}`", connection).ExecuteNonQueryAsync();
-        }
+        await TestDatabase.DropAsync(name);
 
         // Port 1 has no server: reaching it would throw a MySqlException, not an ArgumentException.
         await Assert.ThrowsAsync<ArgumentException>(() =>

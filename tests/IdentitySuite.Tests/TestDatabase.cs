@@ -17,16 +17,19 @@ public static class TestDatabase
 
     public static async Task<IdentitySuiteOptions> CreateAsync(string name)
     {
-        await using (var connection = new MySqlConnection(Server))
-        {
-            await connection.OpenAsync();
-            await new MySqlCommand($"DROP DATABASE IF EXISTS `{name}`", connection).ExecuteNonQueryAsync();
-        }
+        await DropAsync(name);
         await new MySqlDbStoreConfigurator().EnsureCreatedAsync(Server, name, CancellationToken.None);
         return new IdentitySuiteOptions
         {
             Database = { ConnectionStrings = new ConnectionStrings { MySqlConnection = new MySqlConnectionStringBuilder(Server) { Database = name }.ConnectionString } }
         };
+    }
+
+    public static async Task DropAsync(string name)
+    {
+        await using var connection = new MySqlConnection(Server);
+        await connection.OpenAsync();
+        await new MySqlCommand($"DROP DATABASE IF EXISTS `{name}`", connection).ExecuteNonQueryAsync();
     }
 
     public static Task CreateTablesAsync(DbContext context) => context.GetService<IRelationalDatabaseCreator>().CreateTablesAsync();

@@ -42,8 +42,8 @@ public sealed class RateLimitMetrics(ILogger<RateLimitMetrics> logger, RateLimit
             OverallDenialRate = recorded.Count > 0 ? (double)recorded.Count(e => !e.Allowed) / recorded.Count * 100.0 : 0.0,
             TotalUniqueClients = clients.Count,
             PolicyStats = recorded.GroupBy(e => e.Policy).ToDictionary(g => g.Key, g => Policy(g.Key, [.. g])),
-            TopClientsByRequests = [.. clients.OrderByDescending(c => c.TotalRequests).Take(TopCount)],
-            SuspiciousClients = [.. clients.Where(c => c.IsSuspicious).OrderByDescending(c => c.DenialRate).Take(TopCount)],
+            TopClientsByRequests = [.. Busiest(clients).Take(TopCount)],
+            SuspiciousClients = [.. Suspicious(clients).Take(TopCount)],
             HourlyTimeSeries = Series(recorded, TimeSpan.FromHours(1)),
             EndpointPopularity = recorded.GroupBy(e => e.Endpoint).ToDictionary(g => g.Key, g => (long)g.Count())
         });
@@ -56,10 +56,10 @@ public sealed class RateLimitMetrics(ILogger<RateLimitMetrics> logger, RateLimit
     }
 
     public Task<List<ClientStatistics>> GetTopClientsAsync(int count, TimeSpan period)
-        => Task.FromResult(Clients(Since(DateTime.UtcNow - period)).OrderByDescending(c => c.TotalRequests).Take(count).ToList());
+        => Task.FromResult(Busiest(Clients(Since(DateTime.UtcNow - period))).Take(count).ToList());
 
     public Task<List<ClientStatistics>> GetSuspiciousClientsAsync(TimeSpan period)
-        => Task.FromResult(Clients(Since(DateTime.UtcNow - period)).Where(c => c.IsSuspicious).OrderByDescending(c => c.DenialRate).ToList());
+        => Task.FromResult(Suspicious(Clients(Since(DateTime.UtcNow - period))).ToList());
 
     public Task<List<TimeSeriesPoint>> GetTimeSeriesAsync(TimeSpan period, TimeSpan interval)
         => Task.FromResult(Series(Since(DateTime.UtcNow - period), interval));
@@ -128,6 +128,11 @@ public sealed class RateLimitMetrics(ILogger<RateLimitMetrics> logger, RateLimit
             EndpointsAccessed = [.. g.Select(e => e.Endpoint).Distinct()],
             PolicyBreakdown = g.GroupBy(e => e.Policy).ToDictionary(p => p.Key, p => (long)p.Count())
         }).ToList();
+
+    private static IEnumerable<ClientStatistics> Busiest(List<ClientStatistics> clients) => clients.OrderByDescending(c => c.TotalRequests);
+
+    private static IEnumerable<ClientStatistics> Suspicious(List<ClientStatistics> clients)
+        => clients.Where(c => c.IsSuspicious).OrderByDescending(c => c.DenialRate);
 
     private static List<TimeSeriesPoint> Series(List<RateLimitMetricEntry> recorded, TimeSpan interval)
         => recorded.GroupBy(e => new DateTime(e.Timestamp.Ticks - e.Timestamp.Ticks % interval.Ticks, DateTimeKind.Utc))
