@@ -3,6 +3,7 @@ using IdentitySuite.Abstractions.Constants;
 using IdentitySuite.Abstractions.Data.Entities;
 using IdentitySuite.Abstractions.Enums;
 using IdentitySuite.Abstractions.Models;
+using IdentitySuite.Abstractions.Models.Account;
 using IdentitySuite.Abstractions.Models.Certificate;
 using IdentitySuite.Abstractions.Models.Manage;
 using IdentitySuite.Abstractions.Models.Manage.ThemeBuilder;
@@ -38,10 +39,12 @@ public class RequestHelperTests
     [Fact]
     public void Request_helpers_read_the_return_url_base_uri_and_locality()
     {
-        var context = Request("?ReturnUrl=" + WebUtility.UrlEncode("/connect/authorize?client_id=app&scope=openid"));
+        var redirect = WebUtility.UrlEncode("https://app.example.test/cb?a=1&b=2");
+        var context = Request("?ReturnUrl=" + WebUtility.UrlEncode("/connect/authorize?client_id=app&scope=openid&redirect_uri=" + redirect));
         Assert.True(context.ValidateReturnUrl(out var values));
-        Assert.Equal("app", values["client_id"]);
+        Assert.Equal(["client_id", "scope", "redirect_uri"], values.Keys);
         Assert.Equal("openid", values["scope"]);
+        Assert.Equal("https://app.example.test/cb?a=1&b=2", values["redirect_uri"]);
         Assert.Equal("https://id.example.test/auth/", context.GetBaseUri());
 
         context.Connection.RemoteIpAddress = IPAddress.Loopback;
@@ -132,6 +135,7 @@ public class ThemeAndCssTests
     {
         Assert.Equal("a{b:c;d:e;}", "a { b: c; d: e; }".CssMinify());
         Assert.Equal("a{" + Environment.NewLine + "\tb: c;" + Environment.NewLine + "}" + Environment.NewLine, "a{b:c;}".CssPrettify());
+        Assert.StartsWith("a:hover{" + Environment.NewLine + "\tcolor: red;", "a:hover{color:red;}".CssPrettify());
 
         Assert.Equal("12.5px", "10px".AddOffset(2.5));
         Assert.Throws<FormatException>(() => "abc".AddOffset(1));
@@ -264,7 +268,8 @@ public class ModelHelperTests
 
         Assert.Null(ValidationRegex.GetHumanReadableAllowedChars(ValidationRegex.Digits));
         Assert.Null(ValidationRegex.GetHumanReadableAllowedChars(null));
-        Assert.Equal("a-z -", ValidationRegex.GetHumanReadableAllowedChars(ValidationRegex.LowercaseLetters));
+        Assert.Equal("a-z", ValidationRegex.GetHumanReadableAllowedChars(ValidationRegex.LowercaseLetters));
+        Assert.Equal("", new PhoneModel().PhoneNumber);
 
         var google = new LoginProvider { Name = "Google", ClientId = "id", ClientSecret = "s", Order = 1 };
         Assert.Equal(google, new LoginProvider { Name = "Google", ClientId = "id", ClientSecret = "s", Order = 2, Enable = true });

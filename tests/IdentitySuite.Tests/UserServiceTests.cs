@@ -95,8 +95,14 @@ public class UserServiceTests : IAsyncLifetime
         var (service, user) = await NewUserAsync(scope, "bob");
         await service.AddToRoleAsync(user, "Admin");
         await service.SetLockoutEndDateAsync(user, null);
+        var stranger = new DefaultIdentitySuiteUser { UserName = "stranger" };
+        Assert.False((await service.CreateAsync(stranger, "short")).Succeeded);
+        Assert.False((await service.ConfirmEmailAsync(user, "bad-token")).Succeeded);
+        Assert.False((await service.ResetPasswordAsync(user, "bad-token", "N3w-Passw0rd!")).Succeeded);
+        Assert.False((await service.ChangePasswordAsync(user, "wrong-password", "N3w-Passw0rd!")).Succeeded);
 
         Assert.Equal(["UserCreated", "UserRoleAssigned", "UserUnlocked"], audit.Admin.Select(e => e.EventType));
+        Assert.Equal(user.GetUserId(), audit.Admin[0].TargetId);
         var assigned = audit.Admin[1];
         Assert.Equal(("System", "System", "User", user.GetUserId(), "bob"), (assigned.ActorId, assigned.ActorName, assigned.TargetType, assigned.TargetId, assigned.TargetName));
         Assert.Equal("Admin", Assert.IsType<AuditDetails>(assigned.Details).Values["role"].GetString());

@@ -162,8 +162,13 @@ public static partial class ValidationRegex
                     continue;
                 }
 
-                // Range hyphens are added like any other character. So "A-Z" contributes 'A', '-'
-                // and 'Z', and any class with a range reports '-' as allowed.
+                // A hyphen between two characters marks a range and is not itself allowed, so "A-Z"
+                // contributes 'A' and 'Z'. A hyphen first or last in the class is literal.
+                if (c == '-' && i > 0 && i < content.Length - 1)
+                {
+                    continue;
+                }
+
                 chars.Add(c);
             }
         }

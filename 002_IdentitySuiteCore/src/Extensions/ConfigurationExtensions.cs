@@ -104,7 +104,7 @@ public static class ConfigurationExtensions
             else
             {
                 var newNode = new JsonObject();
-                currentNode.Add(keySegments[i], newNode);
+                currentNode[keySegments[i]] = newNode;
                 currentNode = newNode;
             }
         }

@@ -58,7 +58,8 @@ public static class CorsExtensions
                     policy.WithExposedHeaders(corsOptions.ExposedHeaders.ToArray());
                 }
 
-                if (corsOptions.AllowCredentials)
+                // The CORS protocol forbids credentials with any origin, so they need listed origins.
+                if (corsOptions.AllowCredentials && corsOptions.AllowedOrigins?.Count > 0)
                 {
                     policy.AllowCredentials();
                 }

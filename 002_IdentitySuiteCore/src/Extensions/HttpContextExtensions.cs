@@ -80,8 +80,6 @@ public static class HttpContextExtensions
             returnUrl = returnUrl[queryStart..];
         }
 
-        returnUrl = WebUtility.UrlDecode(returnUrl);
-
         string[] keyValuePairs = returnUrl.Split('&', StringSplitOptions.RemoveEmptyEntries);
 
         foreach (string pair in keyValuePairs)
@@ -89,7 +87,8 @@ public static class HttpContextExtensions
             string[] keyValue = pair.Split('=', 2);
             if (keyValue.Length == 2)
             {
-                dictionary[keyValue[0]] = keyValue[1];
+                // Each key and value is decoded after the split, so encoded '&' and '=' stay in their value.
+                dictionary[WebUtility.UrlDecode(keyValue[0])] = WebUtility.UrlDecode(keyValue[1]);
             }
         }
 

@@ -68,7 +68,9 @@ public static partial class StringExtensions
                     break;
                 case ':':
                     stringBuilder.Append(currentChar);
-                    if (i + 1 < value.Length && !":/- ".Contains(value[i + 1]))
+                    // A colon before the next '{' belongs to a selector ("a:hover{") and gets no space.
+                    var end = value.IndexOfAny(['{', ';', '}'], i);
+                    if (i + 1 < value.Length && !":/- ".Contains(value[i + 1]) && (end < 0 || value[end] != '{'))
                         stringBuilder.Append(' ');
                     break;
                 default:
@@ -128,7 +130,7 @@ public static partial class StringExtensions
         if (color.StartsWith("rgb(", StringComparison.OrdinalIgnoreCase))
         {
             // Already in RGB or RGBA format
-            var rgba = color.Replace("rgb(", "rgba(");
+            var rgba = color.Replace("rgb(", "rgba(", StringComparison.OrdinalIgnoreCase);
             return rgba.Insert(rgba.LastIndexOf(')'), $", {alpha}");
         }
 

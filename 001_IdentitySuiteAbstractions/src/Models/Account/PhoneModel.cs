@@ -18,5 +18,5 @@ public sealed class PhoneModel
         // leave null behind.
         set => _phoneNumber = value?.Trim() ?? string.Empty;
     }
-    private string _phoneNumber;
+    private string _phoneNumber = string.Empty;
 }

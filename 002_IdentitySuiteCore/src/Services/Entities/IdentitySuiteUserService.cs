@@ -35,58 +35,75 @@ internal sealed class IdentitySuiteUserService<TUser, TKey> : IIdentitySuiteUser
 
     public async Task<IdentityResult> CreateAsync(IIdentitySuiteUser user)
     {
-        TrackUserEvent(AuditEventTypes.User.Created, user);
-        return await userManager.CreateAsync((TUser)user);
+        var result = await userManager.CreateAsync((TUser)user);
+        if (result.Succeeded)
+            TrackUserEvent(AuditEventTypes.User.Created, user);
+        return result;
     }
 
     public async Task<IdentityResult> CreateAsync(IIdentitySuiteUser user, string password)
     {
-        TrackUserEvent(AuditEventTypes.User.Created, user);
-        return await userManager.CreateAsync((TUser)user, password);
+        var result = await userManager.CreateAsync((TUser)user, password);
+        if (result.Succeeded)
+            TrackUserEvent(AuditEventTypes.User.Created, user);
+        return result;
     }
 
     public async Task<IdentityResult> UpdateAsync(IIdentitySuiteUser user, Dictionary<string, string>? auditDetails = null)
     {
-        TrackUserEvent(AuditEventTypes.User.Updated, user, auditDetails is not null ? new AuditDetails(auditDetails) : null);
-        return await userManager.UpdateAsync((TUser)user);
+        var result = await userManager.UpdateAsync((TUser)user);
+        if (result.Succeeded)
+            TrackUserEvent(AuditEventTypes.User.Updated, user, auditDetails is not null ? new AuditDetails(auditDetails) : null);
+        return result;
     }
 
     public async Task<IdentityResult> DeleteAsync(IIdentitySuiteUser user)
     {
-        TrackUserEvent(AuditEventTypes.User.Deleted, user);
-        return await userManager.DeleteAsync((TUser)user);
+        var result = await userManager.DeleteAsync((TUser)user);
+        if (result.Succeeded)
+            TrackUserEvent(AuditEventTypes.User.Deleted, user);
+        return result;
     }
 
     public async Task<IdentityResult> AddToRolesAsync(IIdentitySuiteUser user, IEnumerable<string> roles)
     {
         var roleList = roles.ToList();
         var result = await userManager.AddToRolesAsync((TUser)user, roleList);
-        TrackUserEvent(AuditEventTypes.User.RoleAdded, user, new AuditDetails([("roles", string.Join(", ", roleList))]));
+        if (result.Succeeded)
+            TrackUserEvent(AuditEventTypes.User.RoleAdded, user, new AuditDetails([("roles", string.Join(", ", roleList))]));
         return result;
     }
 
     public async Task<IdentityResult> AddToRoleAsync(IIdentitySuiteUser user, string role)
     {
-        TrackUserEvent(AuditEventTypes.User.RoleAdded, user, new AuditDetails([("role", role)]));
-        return await userManager.AddToRoleAsync((TUser)user, role);
+        var result = await userManager.AddToRoleAsync((TUser)user, role);
+        if (result.Succeeded)
+            TrackUserEvent(AuditEventTypes.User.RoleAdded, user, new AuditDetails([("role", role)]));
+        return result;
     }
 
     public async Task<IdentityResult> RemoveFromRoleAsync(IIdentitySuiteUser user, string role)
     {
-        TrackUserEvent(AuditEventTypes.User.RoleRemoved, user, new AuditDetails([("role", role)]));
-        return await userManager.RemoveFromRoleAsync((TUser)user, role);
+        var result = await userManager.RemoveFromRoleAsync((TUser)user, role);
+        if (result.Succeeded)
+            TrackUserEvent(AuditEventTypes.User.RoleRemoved, user, new AuditDetails([("role", role)]));
+        return result;
     }
 
     public async Task<IdentityResult> SetLockoutEndDateAsync(IIdentitySuiteUser user, DateTimeOffset? lockoutEnd)
     {
-        TrackUserEvent(lockoutEnd is not null ? AuditEventTypes.User.LockoutEnabled : AuditEventTypes.User.LockoutDisabled, user);
-        return await userManager.SetLockoutEndDateAsync((TUser)user, lockoutEnd);
+        var result = await userManager.SetLockoutEndDateAsync((TUser)user, lockoutEnd);
+        if (result.Succeeded)
+            TrackUserEvent(lockoutEnd is not null ? AuditEventTypes.User.LockoutEnabled : AuditEventTypes.User.LockoutDisabled, user);
+        return result;
     }
 
     public async Task<IdentityResult> SetLockoutEnabledAsync(IIdentitySuiteUser user, bool enabled)
     {
-        TrackUserEvent(enabled ? AuditEventTypes.User.LockoutEnabled : AuditEventTypes.User.LockoutDisabled, user);
-        return await userManager.SetLockoutEnabledAsync((TUser)user, enabled);
+        var result = await userManager.SetLockoutEnabledAsync((TUser)user, enabled);
+        if (result.Succeeded)
+            TrackUserEvent(enabled ? AuditEventTypes.User.LockoutEnabled : AuditEventTypes.User.LockoutDisabled, user);
+        return result;
     }
 
     public async Task<IIdentitySuiteUser?> FindByEmailAsync(string email) => await userManager.FindByEmailAsync(email);
@@ -102,7 +119,8 @@ internal sealed class IdentitySuiteUserService<TUser, TKey> : IIdentitySuiteUser
     public async Task<IdentityResult> AddOrUpdatePasskeyAsync(IIdentitySuiteUser user, UserPasskeyInfo passKey)
     {
         var result = await userManager.AddOrUpdatePasskeyAsync((TUser)user, passKey);
-        TrackUserEvent(AuditEventTypes.Passkey.Registered, user, new AuditDetails([("credentialId", Convert.ToBase64String(passKey.CredentialId))]));
+        if (result.Succeeded)
+            TrackUserEvent(AuditEventTypes.Passkey.Registered, user, new AuditDetails([("credentialId", Convert.ToBase64String(passKey.CredentialId))]));
         return result;
     }
 
@@ -113,7 +131,8 @@ internal sealed class IdentitySuiteUserService<TUser, TKey> : IIdentitySuiteUser
     public async Task<IdentityResult> AddLoginAsync(IIdentitySuiteUser user, ExternalLoginInfo loginInfo)
     {
         var result = await userManager.AddLoginAsync((TUser)user, loginInfo);
-        TrackUserEvent(AuditEventTypes.User.LoginAdded, user, new AuditDetails([("provider", loginInfo.LoginProvider), ("providerKey", loginInfo.ProviderKey)]));
+        if (result.Succeeded)
+            TrackUserEvent(AuditEventTypes.User.LoginAdded, user, new AuditDetails([("provider", loginInfo.LoginProvider), ("providerKey", loginInfo.ProviderKey)]));
         return result;
     }
 
@@ -130,21 +149,24 @@ internal sealed class IdentitySuiteUserService<TUser, TKey> : IIdentitySuiteUser
     {
         var claimList = claims.ToList();
         var result = await userManager.AddClaimsAsync((TUser)user, claimList);
-        TrackUserEvent(AuditEventTypes.User.ClaimAdded, user, new AuditDetails { Claims = claimList.Select(c => new ClaimDetail { ClaimType = c.Type, ClaimValue = c.Value }).ToList() });
+        if (result.Succeeded)
+            TrackUserEvent(AuditEventTypes.User.ClaimAdded, user, new AuditDetails { Claims = claimList.Select(c => new ClaimDetail { ClaimType = c.Type, ClaimValue = c.Value }).ToList() });
         return result;
     }
 
     public async Task<IdentityResult> AddClaimAsync(IIdentitySuiteUser user, Claim claim)
     {
         var result = await userManager.AddClaimAsync((TUser)user, claim);
-        TrackUserEvent(AuditEventTypes.User.ClaimAdded, user, new AuditDetails { Claims = [new ClaimDetail { ClaimType = claim.Type, ClaimValue = claim.Value }] });
+        if (result.Succeeded)
+            TrackUserEvent(AuditEventTypes.User.ClaimAdded, user, new AuditDetails { Claims = [new ClaimDetail { ClaimType = claim.Type, ClaimValue = claim.Value }] });
         return result;
     }
 
     public async Task<IdentityResult> RemoveClaimAsync(IIdentitySuiteUser user, Claim claim)
     {
         var result = await userManager.RemoveClaimAsync((TUser)user, claim);
-        TrackUserEvent(AuditEventTypes.User.ClaimRemoved, user, new AuditDetails { Claims = [new ClaimDetail { ClaimType = claim.Type, ClaimValue = claim.Value }] });
+        if (result.Succeeded)
+            TrackUserEvent(AuditEventTypes.User.ClaimRemoved, user, new AuditDetails { Claims = [new ClaimDetail { ClaimType = claim.Type, ClaimValue = claim.Value }] });
         return result;
     }
 
@@ -153,14 +175,16 @@ internal sealed class IdentitySuiteUserService<TUser, TKey> : IIdentitySuiteUser
     public async Task<IdentityResult> AddPasswordAsync(IIdentitySuiteUser user, string password)
     {
         var result = await userManager.AddPasswordAsync((TUser)user, password);
-        TrackUserEvent(AuditEventTypes.User.PasswordAdded, user);
+        if (result.Succeeded)
+            TrackUserEvent(AuditEventTypes.User.PasswordAdded, user);
         return result;
     }
 
     public async Task<IdentityResult> RemovePasswordAsync(IIdentitySuiteUser user)
     {
         var result = await userManager.RemovePasswordAsync((TUser)user);
-        TrackUserEvent(AuditEventTypes.User.PasswordRemoved, user);
+        if (result.Succeeded)
+            TrackUserEvent(AuditEventTypes.User.PasswordRemoved, user);
         return result;
     }
 
@@ -174,7 +198,8 @@ internal sealed class IdentitySuiteUserService<TUser, TKey> : IIdentitySuiteUser
     public async Task<IdentityResult> ConfirmEmailAsync(IIdentitySuiteUser user, string token)
     {
         var result = await userManager.ConfirmEmailAsync((TUser)user, token);
-        TrackUserEvent(AuditEventTypes.User.EmailConfirmed, user);
+        if (result.Succeeded)
+            TrackUserEvent(AuditEventTypes.User.EmailConfirmed, user);
         return result;
     }
 
@@ -182,14 +207,16 @@ internal sealed class IdentitySuiteUserService<TUser, TKey> : IIdentitySuiteUser
     {
         var oldEmail = user.Email ?? "";
         var result = await userManager.ChangeEmailAsync((TUser)user, newEmail, token);
-        TrackUserEvent(AuditEventTypes.User.EmailChanged, user, new AuditDetails([("oldEmail", oldEmail), ("newEmail", newEmail)]));
+        if (result.Succeeded)
+            TrackUserEvent(AuditEventTypes.User.EmailChanged, user, new AuditDetails([("oldEmail", oldEmail), ("newEmail", newEmail)]));
         return result;
     }
 
     public async Task<IdentityResult> SetUserNameAsync(IIdentitySuiteUser user, string userName)
     {
         var result = await userManager.SetUserNameAsync((TUser)user, userName);
-        TrackUserEvent(AuditEventTypes.User.NameChanged, user, new AuditDetails([("newName", userName)]));
+        if (result.Succeeded)
+            TrackUserEvent(AuditEventTypes.User.NameChanged, user, new AuditDetails([("newName", userName)]));
         return result;
     }
 
@@ -203,7 +230,8 @@ internal sealed class IdentitySuiteUserService<TUser, TKey> : IIdentitySuiteUser
     public async Task<IdentityResult> SetTwoFactorEnabledAsync(IIdentitySuiteUser user, bool enabled)
     {
         var result = await userManager.SetTwoFactorEnabledAsync((TUser)user, enabled);
-        TrackUserEvent(enabled ? AuditEventTypes.User.TwoFactorEnabled : AuditEventTypes.User.TwoFactorDisabled, user);
+        if (result.Succeeded)
+            TrackUserEvent(enabled ? AuditEventTypes.User.TwoFactorEnabled : AuditEventTypes.User.TwoFactorDisabled, user);
         return result;
     }
 
@@ -227,35 +255,40 @@ internal sealed class IdentitySuiteUserService<TUser, TKey> : IIdentitySuiteUser
     public async Task<IdentityResult> ResetAuthenticatorKeyAsync(IIdentitySuiteUser user)
     {
         var result = await userManager.ResetAuthenticatorKeyAsync((TUser)user);
-        TrackUserEvent(AuditEventTypes.User.Updated, user, new AuditDetails([("action", "resetAuthenticatorKey")]));
+        if (result.Succeeded)
+            TrackUserEvent(AuditEventTypes.User.Updated, user, new AuditDetails([("action", "resetAuthenticatorKey")]));
         return result;
     }
 
     public async Task<IdentityResult> RemoveLoginAsync(IIdentitySuiteUser user, string loginProvider, string providerKey)
     {
         var result = await userManager.RemoveLoginAsync((TUser)user, loginProvider, providerKey);
-        TrackUserEvent(AuditEventTypes.User.LoginRemoved, user, new AuditDetails([("provider", loginProvider), ("providerKey", providerKey)]));
+        if (result.Succeeded)
+            TrackUserEvent(AuditEventTypes.User.LoginRemoved, user, new AuditDetails([("provider", loginProvider), ("providerKey", providerKey)]));
         return result;
     }
 
     public async Task<IdentityResult> RemovePasskeyAsync(IIdentitySuiteUser user, byte[] credentialId)
     {
         var result = await userManager.RemovePasskeyAsync((TUser)user, credentialId);
-        TrackUserEvent(AuditEventTypes.Passkey.Removed, user, new AuditDetails([("credentialId", Convert.ToBase64String(credentialId))]));
+        if (result.Succeeded)
+            TrackUserEvent(AuditEventTypes.Passkey.Removed, user, new AuditDetails([("credentialId", Convert.ToBase64String(credentialId))]));
         return result;
     }
 
     public async Task<IdentityResult> SetPhoneNumberAsync(IIdentitySuiteUser user, string? phoneNumber)
     {
         var result = await userManager.SetPhoneNumberAsync((TUser)user, phoneNumber);
-        TrackUserEvent(AuditEventTypes.User.PhoneNumberChanged, user);
+        if (result.Succeeded)
+            TrackUserEvent(AuditEventTypes.User.PhoneNumberChanged, user);
         return result;
     }
 
     public async Task<IdentityResult> ResetPasswordAsync(IIdentitySuiteUser user, string token, string newPassword)
     {
         var result = await userManager.ResetPasswordAsync((TUser)user, token, newPassword);
-        TrackUserEvent(AuditEventTypes.User.PasswordResetCompleted, user);
+        if (result.Succeeded)
+            TrackUserEvent(AuditEventTypes.User.PasswordResetCompleted, user);
         return result;
     }
 
@@ -269,7 +302,8 @@ internal sealed class IdentitySuiteUserService<TUser, TKey> : IIdentitySuiteUser
     public async Task<IdentityResult> ChangePasswordAsync(IIdentitySuiteUser user, string currentPassword, string newPassword)
     {
         var result = await userManager.ChangePasswordAsync((TUser)user, currentPassword, newPassword);
-        TrackUserEvent(AuditEventTypes.User.PasswordChanged, user);
+        if (result.Succeeded)
+            TrackUserEvent(AuditEventTypes.User.PasswordChanged, user);
         return result;
     }
 
@@ -282,14 +316,16 @@ internal sealed class IdentitySuiteUserService<TUser, TKey> : IIdentitySuiteUser
     public async Task<IdentityResult> SetAuthenticationTokenAsync(IIdentitySuiteUser user, string loginProvider, string tokenName, string? tokenValue)
     {
         var result = await userManager.SetAuthenticationTokenAsync((TUser)user, loginProvider, tokenName, tokenValue);
-        TrackUserEvent(AuditEventTypes.User.Updated, user, new AuditDetails([("action", "authenticationTokenSet"), ("loginProvider", loginProvider), ("tokenName", tokenName)]));
+        if (result.Succeeded)
+            TrackUserEvent(AuditEventTypes.User.Updated, user, new AuditDetails([("action", "authenticationTokenSet"), ("loginProvider", loginProvider), ("tokenName", tokenName)]));
         return result;
     }
 
     public async Task<IdentityResult> RemoveAuthenticationTokenAsync(IIdentitySuiteUser user, string loginProvider, string tokenName)
     {
         var result = await userManager.RemoveAuthenticationTokenAsync((TUser)user, loginProvider, tokenName);
-        TrackUserEvent(AuditEventTypes.User.Updated, user, new AuditDetails([("action", "authenticationTokenRemoved"), ("loginProvider", loginProvider), ("tokenName", tokenName)]));
+        if (result.Succeeded)
+            TrackUserEvent(AuditEventTypes.User.Updated, user, new AuditDetails([("action", "authenticationTokenRemoved"), ("loginProvider", loginProvider), ("tokenName", tokenName)]));
         return result;
     }
 
