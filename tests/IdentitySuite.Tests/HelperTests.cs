@@ -43,6 +43,7 @@ public class RequestHelperTests
         var context = Request("?ReturnUrl=" + WebUtility.UrlEncode("/connect/authorize?client_id=app&scope=openid&redirect_uri=" + redirect));
         Assert.True(context.ValidateReturnUrl(out var values));
         Assert.Equal(["client_id", "scope", "redirect_uri"], values.Keys);
+        Assert.Equal("app", values["client_id"]);
         Assert.Equal("openid", values["scope"]);
         Assert.Equal("https://app.example.test/cb?a=1&b=2", values["redirect_uri"]);
         Assert.Equal("https://id.example.test/auth/", context.GetBaseUri());
