@@ -109,7 +109,7 @@ public static partial class ValidationRegex
 
         // The lazy match stops at the first closing bracket not preceded by a backslash. In
         // ClientIdAllowedChars it finds "[._-]" twice, then "[A-Za-z0-9._-]", then "[._-]" again.
-        var classMatches = Pattern().Matches(regexPattern);
+        var classMatches = CharacterClass().Matches(regexPattern);
 
         // Patterns without any bracket class, such as Digits, give null.
         if (classMatches.Count == 0)
@@ -209,7 +209,7 @@ public static partial class ValidationRegex
     /// class.
     /// </summary>
     [GeneratedRegex(@"(?<!\\)\[(.*?)(?<!\\)\]")]
-    private static partial Regex Pattern();
+    private static partial Regex CharacterClass();
 
     #endregion
 }

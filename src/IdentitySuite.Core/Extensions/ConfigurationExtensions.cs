@@ -88,8 +88,8 @@ public static class ConfigurationExtensions
     {
         string filePath = Path.Combine(environment.ContentRootPath, "IdentitySuite", $"identitySuiteSettings.{environment.EnvironmentName}.json");
 
-        var jsonNode = await File.ReadAllTextAsync(filePath, cancellationToken);
-        var jsonRootNode = JsonNode.Parse(jsonNode) as JsonObject
+        var json = await File.ReadAllTextAsync(filePath, cancellationToken);
+        var jsonRootNode = JsonNode.Parse(json) as JsonObject
             ?? throw new InvalidOperationException($"Failed to parse appsettings.{environment.EnvironmentName}.json");
 
         var keySegments = key.Split(':');

@@ -126,9 +126,9 @@ public static partial class CssBoxExtensions
             return model;
         }
 
-        var trimmed = value.Split(' ', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
+        var tokens = value.Split(' ', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
 
-        var parsed = trimmed.Select(ParseToken).ToArray();
+        var parsed = tokens.Select(ParseToken).ToArray();
 
         var uoms = parsed.Select(p => p.uom).Where(u => u != null).Distinct().ToList();
         model.UnitOfMeasure = uoms.Count >= 1 ? uoms[0]! : string.Empty;

@@ -63,13 +63,13 @@ public static class IdentitySuiteBuilderExtensions
             .AddJsonFile(identitySuiteSettings, optional: false, reloadOnChange: true)
             .AddJsonFile(securityHeaderSettings, optional: false, reloadOnChange: true);
 
-        IdentitySuiteOptions IdentitySuiteOptions = new();
+        IdentitySuiteOptions identitySuiteOptions = new();
         builder.Configuration
             .GetSection(nameof(IdentitySuiteOptions))
             .DecryptSection(encryptionService)
-            .Bind(IdentitySuiteOptions);
+            .Bind(identitySuiteOptions);
 
-        options(IdentitySuiteOptions);
+        options(identitySuiteOptions);
 
         builder.Services.Configure<IdentitySuiteOptions>(config =>
         {
@@ -85,6 +85,6 @@ public static class IdentitySuiteBuilderExtensions
             (builder.Configuration.GetSection("SecurityHeader"));
 
 
-        return IdentitySuiteOptions;
+        return identitySuiteOptions;
     }
 }

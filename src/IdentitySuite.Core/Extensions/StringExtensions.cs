@@ -155,10 +155,10 @@ public static partial class StringExtensions
                 throw new ArgumentException($"Invalid hex color format: {color}");
             }
 
-            var r1 = Convert.ToInt32(colorHex.Substring(0, 2), 16);
-            var g1 = Convert.ToInt32(colorHex.Substring(2, 2), 16);
-            var b1 = Convert.ToInt32(colorHex.Substring(4, 2), 16);
-            return $"rgba({r1}, {g1}, {b1}, {alpha})";
+            var r = Convert.ToInt32(colorHex.Substring(0, 2), 16);
+            var g = Convert.ToInt32(colorHex.Substring(2, 2), 16);
+            var b = Convert.ToInt32(colorHex.Substring(4, 2), 16);
+            return $"rgba({r}, {g}, {b}, {alpha})";
         }
 
         throw new ArgumentException($"Unsupported color format: {color}");
@@ -297,9 +297,9 @@ public static partial class StringExtensions
         if (string.IsNullOrEmpty(value))
             throw new ArgumentException("Input string cannot be null or empty.", nameof(value));
 
-        float aa;
-        float bb;
-        float cc;
+        float red;
+        float green;
+        float blue;
 
         if (value.StartsWith('#'))
         {
@@ -319,9 +319,9 @@ public static partial class StringExtensions
             {
                 throw new ArgumentException($"Invalid hex color format: {value}");
             }
-            aa = Convert.ToInt32(colorHex.Substring(0, 2), 16);
-            bb = Convert.ToInt32(colorHex.Substring(2, 2), 16);
-            cc = Convert.ToInt32(colorHex.Substring(4, 2), 16);
+            red = Convert.ToInt32(colorHex.Substring(0, 2), 16);
+            green = Convert.ToInt32(colorHex.Substring(2, 2), 16);
+            blue = Convert.ToInt32(colorHex.Substring(4, 2), 16);
         }
         else if (value.StartsWith("rgb(", StringComparison.OrdinalIgnoreCase))
         {
@@ -350,18 +350,18 @@ public static partial class StringExtensions
             {
                 throw new ArgumentException("RGB color must have 3 components.");
             }
-            aa = parts[0];
-            bb = parts[1];
-            cc = parts[2];
+            red = parts[0];
+            green = parts[1];
+            blue = parts[2];
         }
         else
         {
             throw new ArgumentException($"Unsupported color format: {value}");
         }
         
-        var r = (byte)Lerp(aa, color.R, amount);
-        var g = (byte)Lerp(bb, color.G, amount);
-        var b = (byte)Lerp(cc, color.B, amount);
+        var r = (byte)Lerp(red, color.R, amount);
+        var g = (byte)Lerp(green, color.G, amount);
+        var b = (byte)Lerp(blue, color.B, amount);
         
         return $"#{r:x2}{g:x2}{b:x2}";
     }

@@ -13,7 +13,7 @@ namespace IdentitySuite.Core.Data.DbContexts;
 public class IdentityServerDbContext<TKey> : DbContext
     where TKey : IEquatable<TKey>
 {
-    private const string identitySuiteSchema = "IdentityServer";
+    private const string identityServerSchema = "IdentityServer";
 
     public IdentityServerDbContext(DbContextOptions options) : base(options)
     {
@@ -22,10 +22,10 @@ public class IdentityServerDbContext<TKey> : DbContext
     protected override void OnModelCreating(ModelBuilder modelBuilder)
     {
         base.OnModelCreating(modelBuilder);
-        ConfigureIdentitySuiteSchema(modelBuilder, identitySuiteSchema);
+        ConfigureIdentityServerSchema(modelBuilder, identityServerSchema);
     }
 
-    private static void ConfigureIdentitySuiteSchema(ModelBuilder builder, string schema)
+    private static void ConfigureIdentityServerSchema(ModelBuilder builder, string schema)
     {
         builder.Entity<OpenIddictEntityFrameworkCoreApplication<TKey>>(entity =>
         {

@@ -114,12 +114,12 @@ namespace IdentitySuite.Core.Services.Entities
 
         private void TrackEvent(string eventType, string targetId, string targetName, string targetType, IAuditDetails? details = null)
         {
-            var claims = _httpContextAccessor.HttpContext?.User;
-            var actorId = claims?.FindFirst("sub")?.Value
-                ?? claims?.FindFirst(ClaimTypes.NameIdentifier)?.Value ?? string.Empty;
-            var actorName = claims?.FindFirst("name")?.Value
-                ?? claims?.FindFirst(ClaimTypes.Name)?.Value
-                ?? claims?.Identity?.Name ?? string.Empty;
+            var user = _httpContextAccessor.HttpContext?.User;
+            var actorId = user?.FindFirst("sub")?.Value
+                ?? user?.FindFirst(ClaimTypes.NameIdentifier)?.Value ?? string.Empty;
+            var actorName = user?.FindFirst("name")?.Value
+                ?? user?.FindFirst(ClaimTypes.Name)?.Value
+                ?? user?.Identity?.Name ?? string.Empty;
 
             _auditService.Track(new AdminAuditEvent
             {

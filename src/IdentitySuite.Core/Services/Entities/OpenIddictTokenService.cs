@@ -81,13 +81,13 @@ public sealed class OpenIddictTokenService<TKey>(
     private async ValueTask<OpenIddictTokenModel> ToModelAsync(
         OpenIddictEntityFrameworkCoreToken<TKey> token, CancellationToken cancellationToken)
     {
-        var descriptor = new OpenIddictTokenModel
+        var model = new OpenIddictTokenModel
         {
             Id = token.Id?.ToString(),
         };
-        await _manager.PopulateAsync(descriptor, token, cancellationToken);
+        await _manager.PopulateAsync(model, token, cancellationToken);
 
-        return descriptor;
+        return model;
     }
 
     private void TrackEvent(string eventType, string? targetId, string? targetName,
