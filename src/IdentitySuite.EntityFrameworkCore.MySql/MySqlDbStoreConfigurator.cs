@@ -1,3 +1,4 @@
+using IdentitySuite.Abstractions.Constants;
 using IdentitySuite.Abstractions.Interfaces;
 using IdentitySuite.Abstractions.Models.Options;
 using IdentitySuite.Core.Data.DbContexts;
@@ -37,7 +38,7 @@ namespace IdentitySuite.EntityFrameworkCore.MySql
                                                                                                                                                                 sqlOptions.MigrationsAssembly(_mySqlAssembly);
                                                                                                                                                         }), ServiceLifetime.Scoped, ServiceLifetime.Scoped)
                 .AddDataProtection()
-                .SetApplicationName("IdentitySuite")
+                .SetApplicationName(ApplicationBase.DefaultName)
                 .ProtectKeysWithCertificate(certificatesStore.EncryptionCertificate)
                 .UnprotectKeysWithAnyCertificate(certificatesStore.DecryptionCertificates)
                 .PersistKeysToDbContext<DataProtectionKeyDbContext>()

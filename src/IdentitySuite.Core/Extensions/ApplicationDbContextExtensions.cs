@@ -1,3 +1,4 @@
+using IdentitySuite.Abstractions.Constants;
 using IdentitySuite.Abstractions.Data.Entities;
 using IdentitySuite.Core.Data.DbContexts;
 using Microsoft.EntityFrameworkCore;
@@ -23,7 +24,7 @@ public static class ApplicationDbContextExtensions
 
         return await dbContext.MessageTemplates.AsNoTracking()
             .Where(p =>
-                p.ClientId == "__client-default-identitysuite__"
+                p.ClientId == ApplicationSession.ClientDefaultName
                 && p.MessageType == messageType
                 && p.LanguageCode == languageCode)
             .Select(p => p.MessageHtml)
@@ -46,7 +47,7 @@ public static class ApplicationDbContextExtensions
 
         return await dbContext.MessageTemplates.AsNoTracking()
             .FirstOrDefaultAsync(p =>
-                p.ClientId == "__client-default-identitysuite__"
+                p.ClientId == ApplicationSession.ClientDefaultName
                 && p.MessageType == messageType
                 && p.LanguageCode == languageCode);
     }
@@ -54,13 +55,13 @@ public static class ApplicationDbContextExtensions
     public static async Task<List<MessageTemplate>> GetMessagesOrDefaultAsync(this ApplicationDbContext dbContext, string clientId)
     {
         var allMessages = await dbContext.MessageTemplates.AsNoTracking()
-            .Where(p => p.ClientId == clientId || p.ClientId == "__client-default-identitysuite__")
+            .Where(p => p.ClientId == clientId || p.ClientId == ApplicationSession.ClientDefaultName)
             .ToListAsync();
 
         return allMessages
             .GroupBy(p => new { p.LanguageCode, p.MessageType })
             .Select(g => g.FirstOrDefault(p => p.ClientId == clientId)
-            ?? g.First(p => p.ClientId == "__client-default-identitysuite__"))
+            ?? g.First(p => p.ClientId == ApplicationSession.ClientDefaultName))
             .ToList();
     }
 

@@ -1,3 +1,4 @@
+using IdentitySuite.Abstractions.Constants;
 using OpenIddict.Abstractions;
 using System.Collections.Immutable;
 using System.Security.Claims;
@@ -15,7 +16,7 @@ public static class ApplicationManagerExtensions
     private static async Task<List<Claim>> GetClaimsFromProperties(this IOpenIddictApplicationManager applicationManager, object application)
     {
         var properties = await applicationManager.GetPropertiesAsync(application);
-        return properties.TryGetValue("urn:net:identitysuite:property:claims", out var jsonElement)
+        return properties.TryGetValue(ApplicationUrn.Claims, out var jsonElement)
             ? JsonSerializer.Deserialize<List<ClaimProperty>>(jsonElement, JsonSerializerOptions)?.Select(c => new Claim(c.Type, c.Value)).ToList() ?? []
             : [];
     }

@@ -2,6 +2,7 @@ using AspNet.Security.OAuth.Apple;
 using AspNet.Security.OAuth.GitHub;
 using AspNet.Security.OAuth.Instagram;
 using AspNet.Security.OAuth.LinkedIn;
+using IdentitySuite.Abstractions.Constants;
 using IdentitySuite.Abstractions.Models.Options;
 using Microsoft.AspNetCore.Authentication;
 using Microsoft.AspNetCore.Authentication.Google;
@@ -28,8 +29,8 @@ public static class AuthenticationBuilderExtensions
         {
             switch (provider.Name)
             {
-                case "Google":
-                    builder.AddGoogle("Google", options =>
+                case AuthenticationProvider.Google:
+                    builder.AddGoogle(AuthenticationProvider.Google, options =>
                     {
                         options.ClientId = provider.ClientId;
                         options.ClientSecret = provider.ClientSecret;
@@ -40,8 +41,8 @@ public static class AuthenticationBuilderExtensions
                         options.CorrelationCookie.IsEssential = true;
                     });
                     break;
-                case "Facebook":
-                    builder.AddFacebook("Facebook", options =>
+                case AuthenticationProvider.Facebook:
+                    builder.AddFacebook(AuthenticationProvider.Facebook, options =>
                     {
                         options.AppId = provider.ClientId;
                         options.AppSecret = provider.ClientSecret;
@@ -52,8 +53,8 @@ public static class AuthenticationBuilderExtensions
                         options.CorrelationCookie.IsEssential = true;
                     });
                     break;
-                case "Microsoft":
-                    builder.AddMicrosoftAccount("Microsoft", options =>
+                case AuthenticationProvider.Microsoft:
+                    builder.AddMicrosoftAccount(AuthenticationProvider.Microsoft, options =>
                     {
                         options.ClientId = provider.ClientId;
                         options.ClientSecret = provider.ClientSecret;
@@ -64,8 +65,8 @@ public static class AuthenticationBuilderExtensions
                         options.CorrelationCookie.IsEssential = true;
                     });
                     break;
-                case "Twitter":
-                    builder.AddTwitter("Twitter", options =>
+                case AuthenticationProvider.Twitter:
+                    builder.AddTwitter(AuthenticationProvider.Twitter, options =>
                     {
                         options.ConsumerKey = provider.ClientId;
                         options.ConsumerSecret = provider.ClientSecret;
@@ -76,8 +77,8 @@ public static class AuthenticationBuilderExtensions
                         options.CorrelationCookie.IsEssential = true;
                     });
                     break;
-                case "GitHub":
-                    builder.AddGitHub("GitHub", options =>
+                case AuthenticationProvider.GitHub:
+                    builder.AddGitHub(AuthenticationProvider.GitHub, options =>
                     {
                         options.ClientId = provider.ClientId;
                         options.ClientSecret = provider.ClientSecret;
@@ -88,8 +89,8 @@ public static class AuthenticationBuilderExtensions
                         options.CorrelationCookie.IsEssential = true;
                     });
                     break;
-                case "Instagram":
-                    builder.AddInstagram("Instagram", options =>
+                case AuthenticationProvider.Instagram:
+                    builder.AddInstagram(AuthenticationProvider.Instagram, options =>
                     {
                         options.ClientId = provider.ClientId;
                         options.ClientSecret = provider.ClientSecret;
@@ -100,8 +101,8 @@ public static class AuthenticationBuilderExtensions
                         options.CorrelationCookie.IsEssential = true;
                     });
                     break;
-                case "LinkedIn":
-                    builder.AddLinkedIn("LinkedIn", options =>
+                case AuthenticationProvider.LinkedIn:
+                    builder.AddLinkedIn(AuthenticationProvider.LinkedIn, options =>
                     {
                         options.ClientId = provider.ClientId;
                         options.ClientSecret = provider.ClientSecret;
@@ -112,8 +113,8 @@ public static class AuthenticationBuilderExtensions
                         options.CorrelationCookie.IsEssential = true;
                     });
                     break;
-                case "Apple":
-                    builder.AddApple("Apple", options =>
+                case AuthenticationProvider.Apple:
+                    builder.AddApple(AuthenticationProvider.Apple, options =>
                     {
                         options.ClientId = provider.ClientId;
                         options.ClientSecret = provider.ClientSecret;

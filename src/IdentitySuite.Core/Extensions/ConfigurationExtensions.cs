@@ -1,3 +1,4 @@
+using IdentitySuite.Abstractions.Constants;
 using IdentitySuite.Core.Services;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.Extensions.Configuration;
@@ -30,9 +31,9 @@ public static class ConfigurationExtensions
         {
             foreach (IConfigurationSection child in parent.GetChildren())
             {
-                if (child.Value?.StartsWith(":==:") ?? false)
+                if (child.Value?.StartsWith(ApplicationBase.CipherPrefix) ?? false)
                 {
-                    var encryptedString = child.Value[":==:".Length..];
+                    var encryptedString = child.Value[ApplicationBase.CipherPrefix.Length..];
                     parent[child.Key] = encryptionService.Decrypt(encryptedString);
                 }
 
@@ -61,9 +62,9 @@ public static class ConfigurationExtensions
         {
             foreach (IConfigurationSection child in parent.GetChildren())
             {
-                if (child.Value?.StartsWith(":==:") ?? false)
+                if (child.Value?.StartsWith(ApplicationBase.CipherPrefix) ?? false)
                 {
-                    var encryptedString = child.Value[":==:".Length..];
+                    var encryptedString = child.Value[ApplicationBase.CipherPrefix.Length..];
                     parent[child.Key] = encryptionService.Decrypt(encryptedString);
                 }
 
@@ -86,7 +87,7 @@ public static class ConfigurationExtensions
     /// <exception cref="InvalidOperationException">Thrown when the settings file does not contain a JSON object.</exception>
     public static async Task UpdateSettingValueAsync(this IWebHostEnvironment environment, string key, JsonNode? value, CancellationToken cancellationToken = default)
     {
-        string filePath = Path.Combine(environment.ContentRootPath, "IdentitySuite", $"identitySuiteSettings.{environment.EnvironmentName}.json");
+        string filePath = Path.Combine(environment.ContentRootPath, ApplicationBase.DefaultFolder, $"identitySuiteSettings.{environment.EnvironmentName}.json");
 
         var json = await File.ReadAllTextAsync(filePath, cancellationToken);
         var jsonRootNode = JsonNode.Parse(json) as JsonObject

@@ -1,3 +1,4 @@
+using IdentitySuite.Abstractions.Constants;
 using IdentitySuite.Abstractions.Enums;
 using IdentitySuite.Abstractions.Models.Options;
 using IdentitySuite.Core.Services;
@@ -36,7 +37,7 @@ public static class IdentitySuiteBuilderExtensions
         ILogger logger)
     {
         IWebHostEnvironment environment = builder.Environment;
-        string identitySuitePath = Path.Combine(environment.ContentRootPath, "IdentitySuite");
+        string identitySuitePath = Path.Combine(environment.ContentRootPath, ApplicationBase.DefaultFolder);
         string appSettings = $"appsettings.{environment.EnvironmentName}.json";
 
         builder.Configuration

@@ -31,7 +31,7 @@ public static class SessionExtensions
     }
 
     public static ClientSessionData? GetClientData(this ISession session)
-        => session.GetValue<ClientSessionData?>("ClientSessionData");
+        => session.GetValue<ClientSessionData?>(ApplicationSession.ClientSessionData);
 
     private static JsonSerializerOptions GetJsonSerializerOptions()
     {

@@ -3,6 +3,7 @@
  * root and copies the bundled default stylesheet and consent file there. It then serves that
  * resources folder at /resources behind the ETag middleware before mapping static assets.
  */
+using IdentitySuite.Abstractions.Constants;
 using IdentitySuite.Core.Services;
 using Microsoft.Extensions.FileProviders;
 
@@ -14,18 +15,18 @@ public static class StaticFilesExtensions
     {
         // Defaults are copied from the build output folder into the content root, where the
         // per-client files live.
-        var path = Path.Combine(AppContext.BaseDirectory, "IdentitySuite", "resources", "builder");
+        var path = Path.Combine(AppContext.BaseDirectory, ApplicationBase.DefaultFolder, ApplicationBase.ResourcesFolder, ApplicationBase.BuilderFolder);
 
-        var resourcesPath = Path.Combine(app.Environment.ContentRootPath, "IdentitySuite", "resources");
-        var clientsPath = Path.Combine(resourcesPath, "clients");
+        var resourcesPath = Path.Combine(app.Environment.ContentRootPath, ApplicationBase.DefaultFolder, ApplicationBase.ResourcesFolder);
+        var clientsPath = Path.Combine(resourcesPath, ApplicationBase.ClientsFolder);
         EnsureDirectoryExists(clientsPath);
-        foreach (var subDir in new[] { "css", "img", "consent" })
+        foreach (var subDir in new[] { ApplicationBase.CssFolder, ApplicationBase.ImageFolder, ApplicationBase.ConsentFolder })
         {
             EnsureDirectoryExists(Path.Combine(clientsPath, subDir));
         }
 
-        EnsureFileIsUpToDate(Path.Combine(clientsPath, "css", "__client-default-identitysuite__.min.css"), Path.Combine(path, "default.min.css"));
-        EnsureFileIsUpToDate(Path.Combine(clientsPath, "consent", "__client-default-identitysuite__.consent"), Path.Combine(path, "default.consent"));
+        EnsureFileIsUpToDate(Path.Combine(clientsPath, ApplicationBase.CssFolder, ApplicationSession.DefaultClientCssFile), Path.Combine(path, ApplicationBase.DefaultCssFile));
+        EnsureFileIsUpToDate(Path.Combine(clientsPath, ApplicationBase.ConsentFolder, ApplicationSession.DefaultClientConsentFile), Path.Combine(path, ApplicationBase.DefaultConsentFile));
         
         app.UseMiddleware<ETagMiddleware>();
         app.UseStaticFiles(new StaticFileOptions

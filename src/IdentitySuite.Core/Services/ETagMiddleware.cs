@@ -1,4 +1,5 @@
 using System.Security.Cryptography;
+using IdentitySuite.Abstractions.Constants;
 using Microsoft.Extensions.FileProviders;
 using Microsoft.Net.Http.Headers;
 
@@ -11,7 +12,7 @@ namespace IdentitySuite.Core.Services;
 public sealed class ETagMiddleware(RequestDelegate next, IWebHostEnvironment environment)
 {
     private static readonly PathString ResourcesPath = "/resources";
-    private readonly PhysicalFileProvider fileProvider = new(Path.Combine(environment.ContentRootPath, "IdentitySuite", "resources"));
+    private readonly PhysicalFileProvider fileProvider = new(Path.Combine(environment.ContentRootPath, ApplicationBase.DefaultFolder, ApplicationBase.ResourcesFolder));
 
     public async Task InvokeAsync(HttpContext context)
     {

@@ -1,3 +1,5 @@
+using IdentitySuite.Abstractions.Constants;
+
 namespace IdentitySuite.Abstractions.Models.Options;
 
 public static class RateLimitPolicyDefaults
@@ -5,7 +7,7 @@ public static class RateLimitPolicyDefaults
     public static RateLimitPolicy GetOrDefault(string policyName) =>
         policyName switch
         {
-            "oidc-critical-endpoints" => new()
+            RateLimiterTypes.OidcCriticalEndpoints => new()
             {
                 PermitLimit = 20,               // 20 requests per window
                 Window = "00:05:00",            // 5 minutes (AAL2 lock threshold)
@@ -13,7 +15,7 @@ public static class RateLimitPolicyDefaults
                 QueueLimit = 0,
                 AutoReplenishment = true
             },
-            "oidc-default-endpoints" => new()
+            RateLimiterTypes.OidcDefaultEndpoints => new()
             {
                 PermitLimit = 60,               // 60 requests per window
                 Window = "00:05:00",            // 5 minutes
@@ -21,7 +23,7 @@ public static class RateLimitPolicyDefaults
                 QueueLimit = 0,
                 AutoReplenishment = true
             },
-            "oidc-client-endpoints" => new()
+            RateLimiterTypes.OidcClientEndpoints => new()
             {
                 PermitLimit = 300,              // 300 requests per window
                 Window = "00:01:00",            // 1 minute (allows ~5 RPS)
@@ -29,7 +31,7 @@ public static class RateLimitPolicyDefaults
                 QueueLimit = 0,
                 AutoReplenishment = true
             },
-            "global-endpoints" => new()
+            RateLimiterTypes.GlobalEndpoints => new()
             {
                 PermitLimit = 100,
                 Window = "00:05:00",
@@ -37,7 +39,7 @@ public static class RateLimitPolicyDefaults
                 QueueLimit = 0,
                 AutoReplenishment = true
             },
-            "identity-endpoints" => new()
+            RateLimiterTypes.IdentityEndpoints => new()
             {
                 PermitLimit = 10,               // STRICT
                 Window = "00:05:00",

@@ -340,7 +340,7 @@ internal sealed class IdentitySuiteUserService<TUser, TKey> : IIdentitySuiteUser
             ActorName = actorName,
             TargetId = target.GetUserId(),
             TargetName = target.UserName,
-            TargetType = "User",
+            TargetType = AdminAuditTargetTypes.User,
             Details = details
         });
     }

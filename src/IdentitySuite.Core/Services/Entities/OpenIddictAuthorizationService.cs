@@ -1,3 +1,4 @@
+using IdentitySuite.Abstractions.Constants;
 using IdentitySuite.Abstractions.Interfaces;
 using System.Runtime.CompilerServices;
 using System.Security.Claims;
@@ -94,7 +95,7 @@ public sealed class OpenIddictAuthorizationService<TKey> : IOpenIddictAuthorizat
         var result = await manager.TryRevokeAsync(auth, cancellationToken);
         if (result)
         {
-            TrackEvent("TokenRevoked", id, null);
+            TrackEvent(SecurityAuditEventTypes.TokenRevoked, id, null);
         }
 
         return result;

@@ -1,6 +1,7 @@
 using System.Collections.Immutable;
 using System.Runtime.CompilerServices;
 using System.Security.Claims;
+using IdentitySuite.Abstractions.Constants;
 using IdentitySuite.Abstractions.Data.Entities;
 using IdentitySuite.Abstractions.Interfaces;
 using IdentitySuite.Abstractions.Interfaces.Entities;
@@ -69,7 +70,7 @@ namespace IdentitySuite.Core.Services.Entities
         {
             var scope = await _manager.CreateAsync(descriptor, cancellationToken);
             var model = await ToModelAsync(scope, cancellationToken);
-            TrackScopeEvent("ApiScopeCreated", model.Name!, model.DisplayName,
+            TrackScopeEvent(AdminAuditEventTypes.ApiScopeCreated, model.Name!, model.DisplayName,
                 new ApiScopeAuditDetails { Name = model.Name, DisplayName = model.DisplayName, Resources = [.. model.Resources] });
             return model;
         }
@@ -80,7 +81,7 @@ namespace IdentitySuite.Core.Services.Entities
                 ?? throw new InvalidOperationException($"Scope '{id}' not found.");
             await _manager.PopulateAsync(scope, descriptor, cancellationToken);
             await _manager.UpdateAsync(scope, cancellationToken);
-            TrackScopeEvent("ApiScopeUpdated", descriptor.Name!, descriptor.DisplayName,
+            TrackScopeEvent(AdminAuditEventTypes.ApiScopeUpdated, descriptor.Name!, descriptor.DisplayName,
                 new ApiScopeAuditDetails { Name = descriptor.Name, DisplayName = descriptor.DisplayName, Resources = [.. descriptor.Resources] });
         }
 
@@ -91,7 +92,7 @@ namespace IdentitySuite.Core.Services.Entities
             var name = await _manager.GetNameAsync(scope, cancellationToken);
             var displayName = await _manager.GetDisplayNameAsync(scope, cancellationToken);
             await _manager.DeleteAsync(scope, cancellationToken);
-            TrackScopeEvent("ApiScopeDeleted", name!, displayName,
+            TrackScopeEvent(AdminAuditEventTypes.ApiScopeDeleted, name!, displayName,
                 new ApiScopeAuditDetails { Name = name, DisplayName = displayName });
         }
 
@@ -107,10 +108,10 @@ namespace IdentitySuite.Core.Services.Entities
             => ValueTask.FromResult(model.Resources.ToImmutableArray());
 
         public void TrackApiResourceEvent(string eventType, string resourceClientId, string displayName, ApiResourceAuditDetails details)
-            => TrackEvent(eventType, resourceClientId, displayName, "ApiResource", details);
+            => TrackEvent(eventType, resourceClientId, displayName, AdminAuditTargetTypes.ApiResource, details);
 
         private void TrackScopeEvent(string eventType, string targetId, string targetName, IAuditDetails? details = null)
-            => TrackEvent(eventType, targetId, targetName, "ApiScope", details);
+            => TrackEvent(eventType, targetId, targetName, AdminAuditTargetTypes.ApiScope, details);
 
         private void TrackEvent(string eventType, string targetId, string targetName, string targetType, IAuditDetails? details = null)
         {

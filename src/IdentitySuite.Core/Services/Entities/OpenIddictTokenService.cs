@@ -1,4 +1,6 @@
+using System.Security.Claims;
 using System.Text.Json;
+using IdentitySuite.Abstractions.Constants;
 using IdentitySuite.Abstractions.Data.Entities;
 using IdentitySuite.Abstractions.Interfaces;
 using IdentitySuite.Abstractions.Interfaces.Entities;
@@ -57,14 +59,14 @@ public sealed class OpenIddictTokenService<TKey>(
         var token = await _manager.FindByIdAsync(id, cancellationToken)
             ?? throw new InvalidOperationException($"Token '{id}' not found.");
         await _manager.DeleteAsync(token, cancellationToken);
-        TrackEvent("TokenRevoked", id, null);
+        TrackEvent(SecurityAuditEventTypes.TokenRevoked, id, null);
     }
 
     /// <inheritdoc/>
     public async ValueTask<long> RevokeAllAsync(CancellationToken cancellationToken = default)
     {
         var count = await _manager.RevokeAsync(null, null, null, null, cancellationToken);
-        TrackEvent("TokensRevokedAll", null, null,
+        TrackEvent(SecurityAuditEventTypes.TokensRevokedAll, null, null,
             new TokensRevokedAuditDetails { RevokedCount = count });
         return count;
     }
@@ -73,7 +75,7 @@ public sealed class OpenIddictTokenService<TKey>(
     public async ValueTask<long> RevokeByClientAsync(string clientId, CancellationToken cancellationToken = default)
     {
         var count = await _manager.RevokeAsync(null, clientId, null, null, cancellationToken);
-        TrackEvent("TokensRevokedByClient", clientId, null,
+        TrackEvent(SecurityAuditEventTypes.TokensRevokedByClient, clientId, null,
             new TokensRevokedAuditDetails { RevokedCount = count, ClientId = clientId });
         return count;
     }
@@ -95,10 +97,10 @@ public sealed class OpenIddictTokenService<TKey>(
     {
         var user = _httpContextAccessor.HttpContext?.User;
         var actorId = user?.FindFirst("sub")?.Value
-            ?? user?.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier")?.Value
+            ?? user?.FindFirst(ClaimTypes.NameIdentifier)?.Value
             ?? string.Empty;
         var actorName = user?.FindFirst("name")?.Value
-            ?? user?.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/name")?.Value
+            ?? user?.FindFirst(ClaimTypes.Name)?.Value
             ?? user?.Identity?.Name
             ?? string.Empty;
 
@@ -109,7 +111,7 @@ public sealed class OpenIddictTokenService<TKey>(
             ActorName = actorName,
             TargetId = targetId,
             TargetName = targetName,
-            TargetType = "Token",
+            TargetType = AdminAuditTargetTypes.Token,
             Details = details,
             OccurredOn = DateTimeOffset.UtcNow
         });
