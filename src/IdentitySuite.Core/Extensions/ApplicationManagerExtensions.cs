@@ -28,11 +28,10 @@ public static class ApplicationManagerExtensions
         this IOpenIddictApplicationManager applicationManager, object application)
     {
         var claims = await applicationManager.GetClaimsFromProperties(application);
-        var resourceClaims = claims
+        return claims
             .GroupBy(c => c.Type)
             .ToDictionary(
                 x => x.Key,
                 x => x.Select(g => g.Value).ToImmutableArray());
-        return resourceClaims;
     }
 }

@@ -110,7 +110,7 @@ public static class ConfigurationExtensions
             }
         }
 
-        currentNode[keySegments[^1]] = value ?? JsonValue.Create((string?)null);
+        currentNode[keySegments[^1]] = value;
         await File.WriteAllTextAsync(filePath, jsonRootNode.ToJsonString(new JsonSerializerOptions { WriteIndented = true }), cancellationToken);
     }
 }

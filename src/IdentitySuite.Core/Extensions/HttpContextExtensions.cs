@@ -68,7 +68,7 @@ public static class HttpContextExtensions
             return false; // Return Url points to root
         }
 
-        if (!Uri.TryCreate(returnUrl, UriKind.Relative, out var relativeUri))
+        if (!Uri.TryCreate(returnUrl, UriKind.Relative, out _))
         {
             return false; // Not a local relative URL
         }

@@ -82,7 +82,7 @@ public static class IdentitySuiteBuilderExtensions
             options(config);
         });
 
-        builder.Services.Configure<Abstractions.Models.Options.SecurityHeader>
+        builder.Services.Configure<SecurityHeader>
             (builder.Configuration.GetSection("SecurityHeader"));
 
 

@@ -9,7 +9,6 @@ using System.Collections.Concurrent;
 using System.Globalization;
 using IdentitySuite.Abstractions.Interfaces;
 using IdentitySuite.Abstractions.Models.Options;
-using IdentitySuite.Core.Extensions;
 using IdentitySuite.Core.Services;
 using Microsoft.Extensions.Diagnostics.HealthChecks;
 using Microsoft.Extensions.Options;
@@ -21,7 +20,7 @@ namespace IdentitySuite.Core.Extensions;
 public static class RateLimitingExtensions
 {
     public static IServiceCollection AddServerRateLimiting(this IServiceCollection services,
-        Abstractions.Models.Options.RateLimiting config)
+        RateLimiting config)
     {
         // Called before any parsing, so whatever Validate rejects fails during service
         // registration.
@@ -52,7 +51,7 @@ public static class RateLimitingExtensions
                             SegmentsPerWindow = policyConfig.SegmentsPerWindow,
                             AutoReplenishment = policyConfig.AutoReplenishment,
                             QueueLimit = policyConfig.QueueLimit,
-                            QueueProcessingOrder = System.Threading.RateLimiting.QueueProcessingOrder.OldestFirst
+                            QueueProcessingOrder = QueueProcessingOrder.OldestFirst
                         });
                 }
 
@@ -68,7 +67,7 @@ public static class RateLimitingExtensions
                         SegmentsPerWindow = fallback.SegmentsPerWindow,
                         AutoReplenishment = fallback.AutoReplenishment,
                         QueueLimit = fallback.QueueLimit,
-                        QueueProcessingOrder = System.Threading.RateLimiting.QueueProcessingOrder.OldestFirst
+                        QueueProcessingOrder = QueueProcessingOrder.OldestFirst
                     });
             }));
 

@@ -371,9 +371,7 @@ public static partial class StringExtensions
     /// </summary>
     private static float Lerp(this float start, float end, float amount)
     {
-        var difference = end - start;
-        var adjusted = difference * amount;
-        return start + adjusted;
+        return start + (end - start) * amount;
     }
 
     /// <summary>
