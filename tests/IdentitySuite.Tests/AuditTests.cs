@@ -18,7 +18,7 @@ using Microsoft.Extensions.Options;
 
 namespace IdentitySuite.Tests;
 
-// J5: the audit pipeline in a started host
+// The audit pipeline in a started host
 public class AuditTests : IAsyncLifetime
 {
     private IHost host = null!;

@@ -20,7 +20,7 @@ using Microsoft.Extensions.Options;
 
 namespace IdentitySuite.Tests;
 
-// J13: request helpers
+// Request helpers
 public class RequestHelperTests
 {
     private static DefaultHttpContext Request(string? query = null)
@@ -91,7 +91,7 @@ public class RequestHelperTests
     }
 }
 
-// J14: theme and CSS helpers
+// Theme and CSS helpers
 public class ThemeAndCssTests
 {
     [Fact]
@@ -152,7 +152,7 @@ public class ThemeAndCssTests
     }
 }
 
-// J15: custom identity types and option checks
+// Custom identity types and option checks
 public class OptionCheckTests
 {
     private sealed class IntUser : IdentitySuiteUser<int>;
@@ -200,7 +200,7 @@ public class OptionCheckTests
     }
 }
 
-// J16: object, JSON and async helpers
+// Object, JSON and async helpers
 public class ObjectHelperTests
 {
     private sealed class Sample
@@ -240,7 +240,7 @@ public class ObjectHelperTests
     }
 }
 
-// J17: model helpers
+// Model helpers
 public class ModelHelperTests
 {
     private static CertificateMetadata Certificate(double startDays, double endDays) => new()

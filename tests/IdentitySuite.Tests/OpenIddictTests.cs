@@ -12,7 +12,7 @@ using static OpenIddict.Abstractions.OpenIddictConstants;
 
 namespace IdentitySuite.Tests;
 
-// J3: OpenIddict on MariaDB and the scope, token and authorization services
+// OpenIddict on MariaDB and the scope, token and authorization services
 public class OpenIddictTests : IAsyncLifetime
 {
     private readonly RecordingAuditService audit = new();

@@ -8,7 +8,7 @@ using Microsoft.Extensions.DependencyInjection;
 
 namespace IdentitySuite.Tests;
 
-// J6: rate limiting through AddServerRateLimiting
+// Rate limiting through AddServerRateLimiting
 public class RateLimitingTests
 {
     private static IServiceProvider Build(RateLimiting config)

@@ -13,7 +13,7 @@ using Serilog;
 
 namespace IdentitySuite.Tests;
 
-// J1: settings load and decrypt
+// Settings load and decrypt
 public sealed class SettingsTests : IDisposable
 {
     private readonly string root = Directory.CreateTempSubdirectory("identitysuite-settings-").FullName;

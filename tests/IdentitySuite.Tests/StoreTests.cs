@@ -15,7 +15,7 @@ using MySqlConnector;
 
 namespace IdentitySuite.Tests;
 
-// J4, J7-J10: the MySQL store configurator on MariaDB
+// The MySQL store configurator on MariaDB
 public class StoreTests
 {
     private readonly MySqlDbStoreConfigurator configurator = new();

@@ -22,7 +22,7 @@ public sealed class RecordingAuditService : IAuditService
     public void Track(AdminAuditEvent auditEvent) => Admin.Add(auditEvent);
 }
 
-// J2: Identity on MariaDB and IIdentitySuiteUserService
+// Identity on MariaDB and IIdentitySuiteUserService
 public class UserServiceTests : IAsyncLifetime
 {
     private sealed class IntUser : IdentitySuiteUser<int>;

@@ -200,7 +200,7 @@ public static partial class ValidationRegex
         }
 
         // Spans come first in the order digits, uppercase, lowercase, then single symbols, all
-        // joined by spaces. The full ClientId trace gives "0-9 A-Z a-z - . _".
+        // joined by spaces. ClientIdAllowedChars gives "0-9 A-Z a-z - . _".
         return string.Join(" ", ranges.Concat(others));
     }
 

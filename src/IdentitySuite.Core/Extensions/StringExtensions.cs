@@ -39,7 +39,7 @@ public static partial class StringExtensions
 
     /// <summary>
     /// Starts a new line after each ';', '{' and '}', and indents the next text with one tab after
-    /// ';' or '{' unless an '@' rule follows. Traced: "a{b:c;}" gives "a{", then a tab and "b: c;",
+    /// ';' or '{' unless an '@' rule follows. For example, "a{b:c;}" gives "a{", then a tab and "b: c;",
     /// then "}", each on its own line with a trailing newline.
     /// </summary>
     public static string CssPrettify(this string value)
@@ -288,7 +288,7 @@ public static partial class StringExtensions
 
     /// <summary>
     /// Parses the colour into three channels, moves each toward the target by amount, truncates it
-    /// to a byte and returns lowercase "#rrggbb"; any alpha is dropped. Traced: "#000000" toward
+    /// to a byte and returns lowercase "#rrggbb"; any alpha is dropped. For example, "#000000" toward
     /// white at 0.5 gives 127.5 per channel, so "#7f7f7f". Amount 0 keeps the input and 1 gives the
     /// target.
     /// </summary>

@@ -1,0 +1,4 @@
+namespace IdentitySuite.Abstractions.Models.Manage;
+
+// Named by Item; nothing here reads its members.
+public sealed class Axis;
