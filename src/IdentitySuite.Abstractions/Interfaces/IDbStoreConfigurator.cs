@@ -9,7 +9,7 @@ public interface IDbStoreConfigurator
 {
     public OpenIddictBuilder ConfigureOpenIddictStore(
         OpenIddictBuilder builder,
-        Models.Options.IdentitySuiteOptions options,
+        IdentitySuiteOptions options,
         string dbProvider);
 
 

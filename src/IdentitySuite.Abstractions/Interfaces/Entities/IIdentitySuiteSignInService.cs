@@ -19,7 +19,7 @@ public interface IIdentitySuiteSignInService
     Task<bool> IsTwoFactorClientRememberedAsync(IIdentitySuiteUser user);
     Task<bool> CanSignInAsync(IIdentitySuiteUser user);
     Task<bool> ValidateSecurityStampAsync(IIdentitySuiteUser user, string securityStamp);
-    Task<System.Security.Claims.ClaimsPrincipal> CreateUserPrincipalAsync(IIdentitySuiteUser user);
+    Task<ClaimsPrincipal> CreateUserPrincipalAsync(IIdentitySuiteUser user);
     Task RefreshSignInAsync(IIdentitySuiteUser user);
     Task<IEnumerable<AuthenticationScheme>> GetExternalAuthenticationSchemesAsync();
     AuthenticationProperties ConfigureExternalAuthenticationProperties(string provider, string? redirectUrl, string? userId = null);
